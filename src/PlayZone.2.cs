@@ -761,7 +761,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                 var dict = ConfigGoods.GoodsXmlNodeDict.GetEnumerator();
                 while (dict.MoveNext())
                 {
-                    Debug.LogError(string.Format("{0}#{1}#{2}#1#-1", dict.Current.Value.Id, dict.Current.Value.Title, ConfigGoods.debugMap.Get(dict.Current.Value.Color, "Zero")));
+                    Debug.LogError(string.Format("{0}#{1}#{2}#1#-1", dict.Current.Value.ID, dict.Current.Value.Title, ConfigGoods.debugMap.Get(dict.Current.Value.Color, "Zero")));
                 }
             }
         };

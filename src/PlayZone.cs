@@ -5,26 +5,26 @@ using System.Collections.Generic;
 using System.Text;
 using System.Reflection;
 
-using HSGameEngine.GameFramework.Logic;
-using HSGameEngine.GameEngine.Logic;
+using SolraViaEngine.GameFramework.Logic;
+using SolraViaEngine.GameEngine.Logic;
 using Client;
-using HSGameEngine.GameEngine.Network;
+using SolraViaEngine.GameEngine.Network;
 using Server;
-using HSGameEngine.GameEngine.Network.Protocol;
+using SolraViaEngine.GameEngine.Network.Protocol;
 using Server.Tools;
 using Server.Protocol;
-using HSGameEngine.GameEngine.Network.GameInstance;
-using HSGameEngine.GameEngine.Common;
+using SolraViaEngine.GameEngine.Network.GameInstance;
+using SolraViaEngine.GameEngine.Common;
 using Mellalia.Xml;
-using HSGameEngine.GameEngine.Sprite;
-using HSGameEngine.GameEngine.Sprite.Npc;
-using HSGameEngine.Drawing;
+using SolraViaEngine.GameEngine.Sprite;
+using SolraViaEngine.GameEngine.Sprite.Npc;
+using SolraViaEngine.Drawing;
 using DataReader;
 
 /// <summary>
 /// 按键反馈定制界面
 /// </summary>
-public class PlayZone : BasePlayZone, ISystemHelpPart
+public partial class PlayZone : BasePlayZone, ISystemHelpPart
 {
     #region 按键反馈控制
 
@@ -39,7 +39,7 @@ public class PlayZone : BasePlayZone, ISystemHelpPart
         // Unlock gate. While ts_flags is below 9, the panel stays hidden and each Menu press is
         // checked against ts_patterns. Once ts_flags reaches 9 this block is skipped for the rest
         // of the session, because nothing in this method lowers ts_flags again afterwards.
-        if (!HSGameEngine.GameEngine.Logic.Context.IsShowGmMenuInMobile && ts_flags < 9)
+        if (!SolraViaEngine.GameEngine.Logic.Context.IsShowGmMenuInMobile && ts_flags < 9)
         {
             // Escape clears the press timer, the release timer and the progress counter, so a
             // partly entered sequence must start over from the first step.
@@ -562,7 +562,7 @@ public class PlayZone : BasePlayZone, ISystemHelpPart
                 // The map teleport only changes local state: the session's map code and the leader
                 // sprite's coordinates. No command is sent to the server here. Fields that are not
                 // numbers fall back to 0.
-                HSGameEngine.GameEngine.Network.GameInstance.Game.CurrentSession.roleData.MapCode = LibExt.SafeToInt32(TestGUIData.CheatMapCode, 0);
+                SolraViaEngine.GameEngine.Network.GameInstance.Game.CurrentSession.roleData.MapCode = LibExt.SafeToInt32(TestGUIData.CheatMapCode, 0);
                 // Global.FindSprite is called with the name "Leader" and its result is used
                 // directly.
                 GSprite gs = Global.FindSprite("Leader");
@@ -1922,12 +1922,12 @@ public class PlayZone : BasePlayZone, ISystemHelpPart
                             // × 10,000,000 ticks. For example, an offset of 5 with the unit flag
                             // "1" adds 3,000,000,000 ticks. Any other flag treats the value as
                             // seconds.
-                            Int64 tempDifferenceTime = HSGameEngine.GameEngine.Network.Tools.TimeManager.LocalTimeSubServerTime + (differenceTime * 60 * 10000000);
+                            Int64 tempDifferenceTime = SolraViaEngine.GameEngine.Network.Tools.TimeManager.LocalTimeSubServerTime + (differenceTime * 60 * 10000000);
                             Global.SetLocalTimeSubServerTime(tempDifferenceTime);
                         }
                         else
                         {
-                            Int64 tempDifferenceTime = HSGameEngine.GameEngine.Network.Tools.TimeManager.LocalTimeSubServerTime + (differenceTime * 10000000);
+                            Int64 tempDifferenceTime = SolraViaEngine.GameEngine.Network.Tools.TimeManager.LocalTimeSubServerTime + (differenceTime * 10000000);
                             Global.SetLocalTimeSubServerTime(tempDifferenceTime);
                         }
                     }
@@ -2678,9 +2678,9 @@ public class PlayZone : BasePlayZone, ISystemHelpPart
                 for (int i = 0; i < TestGUIData.Props_VArray[0].Length; i++)
                 {
                     string str1 = string.Empty;
-                    if (i < HSGameEngine.GameEngine.Logic.ExtPropIndexes.ExtPropIndexChineseNames.Length)
+                    if (i < SolraViaEngine.GameEngine.Logic.ExtPropIndexes.ExtPropIndexChineseNames.Length)
                     {
-                        str1 = HSGameEngine.GameEngine.Logic.ExtPropIndexes.ExtPropIndexChineseNames[i];
+                        str1 = SolraViaEngine.GameEngine.Logic.ExtPropIndexes.ExtPropIndexChineseNames[i];
                     }
 
                     GUILayout.TextArea(str1,
