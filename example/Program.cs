@@ -49,7 +49,8 @@ public static class Program
                 FrameRunner.PressKey(Enum.Parse<KeyCode>(words[1], true), words.Length > 2 ? float.Parse(words[2], System.Globalization.CultureInfo.InvariantCulture) : 0);
                 break;
             case "click":
-                if (words.Length > 2 && int.TryParse(words[words.Length - 1], out n))
+                // A last word that is a number is N, unless the whole text names a control of the last frame.
+                if (words.Length > 2 && int.TryParse(words[words.Length - 1], out n) && !FrameRunner.LastFrame.Any(c => c.Text == rest))
                     FrameRunner.QueueClick(rest.Substring(0, rest.LastIndexOf(' ')), n);
                 else
                     FrameRunner.QueueClick(rest);

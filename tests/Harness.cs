@@ -1,0 +1,121 @@
+using System;
+using System.IO;
+using GameServer;
+using SolraViaEngine.GameEngine.Logic;
+using SolraViaEngine.GameFramework;
+using UnityEngine;
+using Xunit;
+
+[assembly: CollectionBehavior(DisableTestParallelization = true)]
+
+namespace Tests
+{
+    /// <summary>
+    /// The program as the start joins it, against the server stand-in started in-process on a
+    /// free port: the game's start and the GM panel, frames, and what the server and Debug print.
+    /// </summary>
+    public sealed class Harness : IDisposable
+    {
+        public static readonly int[] UnlockPattern = { 1, 0, 1, 0, 1, 1, 0, 0, 1 };
+
+        public readonly StandInServer Server;
+        private readonly StringWriter serverLines = new StringWriter();
+        private readonly StringWriter debugLines = new StringWriter();
+        private readonly TextWriter console = Console.Out;
+
+        public Harness()
+        {
+            FrameRunner.Reset();
+            FrameRunner.FrameMilliseconds = 2;
+            Console.SetOut(TextWriter.Synchronized(debugLines));
+            Server = new StandInServer(ServerSettings.Load(Path.Combine(AppContext.BaseDirectory, "settings.xml")), TextWriter.Synchronized(serverLines));
+            int port = Server.Start(0);
+            new GameObject("GameMain").AddComponent<GameMain>();
+            Global.Data.ServerData.LastServer.nServerPort = port;
+            new GameObject("PlayZone").AddComponent<PlayZone>();
+            RunUntil(() => Global.Data.roleData.RoleID != 0);
+        }
+
+        public string ServerLines
+        {
+            get { return serverLines.ToString(); }
+        }
+
+        public string DebugLines
+        {
+            get { return debugLines.ToString(); }
+        }
+
+        /// <summary>Runs frames until the condition holds; fails after about two seconds.</summary>
+        public void RunUntil(Func<bool> condition)
+        {
+            for (int i = 0; i < 1000 && !condition(); i++)
+                FrameRunner.RunFrame();
+            Assert.True(condition(), "Timed out. Server:\n" + ServerLines + "\nDebug:\n" + DebugLines);
+        }
+
+        /// <summary>Runs frames until the server has printed the line.</summary>
+        public void WaitServer(string line)
+        {
+            RunUntil(() => ServerLines.Contains("[server] " + line + Environment.NewLine));
+        }
+
+        public void Unlock()
+        {
+            foreach (int press in UnlockPattern)
+                FrameRunner.PressKey(KeyCode.Menu, press == 1 ? 0.6f : 0);
+        }
+
+        /// <summary>Unlocks the panel and opens it with a long Menu press.</summary>
+        public void Open()
+        {
+            Unlock();
+            FrameRunner.PressKey(KeyCode.Menu, 0.6f);
+        }
+
+        public void Click(string text, int n = 1)
+        {
+            FrameRunner.QueueClick(text, n);
+            FrameRunner.RunFrame();
+        }
+
+        public void Type(int field, string text)
+        {
+            FrameRunner.QueueType(field, text);
+            FrameRunner.RunFrame();
+        }
+
+        public bool Shows(string text)
+        {
+            FrameRunner.RunFrame();
+            foreach (DrawnControl control in FrameRunner.LastFrame)
+                if (control.Text == text)
+                    return true;
+            return false;
+        }
+
+        /// <summary>The number of the text field drawn right after the control with the text.</summary>
+        public int FieldAfter(string text, int n = 1)
+        {
+            FrameRunner.RunFrame();
+            int seen = 0;
+            bool found = false;
+            foreach (DrawnControl control in FrameRunner.LastFrame)
+            {
+                if (found && control.Number > 0)
+                    return control.Number;
+                if (control.Text == text && ++seen == n)
+                    found = true;
+            }
+            throw new InvalidOperationException("No field after " + text);
+        }
+
+        public void Dispose()
+        {
+            SolraViaEngine.GameEngine.Network.GameInstance.Game.GameClient.Disconnect();
+            Server.Stop();
+            Console.SetOut(console);
+            FrameRunner.Reset();
+        }
+    }
+}
