@@ -280,8 +280,8 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                 List<int> RoleCommonUseIntPamams = Global.Data.roleData.RoleCommonUseIntPamams;
                 // Entries 0 to 4 are skipped. Entry i is sent as index i-4, so the indices sent
                 // run from 1 to Length-5. For example, with 20 names the indices 1 to 15 are each
-                // sent with value 0. The tab 15 "Clear temporary attributes" button sends i itself
-                // instead, starting from 5.
+                // sent with value 0. The tab 15 "Clear temporary attributes" button sends the same
+                // indices.
                 for (int i = 5; i < propertyName.Length; ++i)
                 {
                     SendGmMsg(string.Format("-testdata 0 {0} {1}", i - 4, 0));
@@ -1302,9 +1302,8 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             GUILayout.BeginHorizontal();
             if (GUILayout.Button("Artifact Soul", GUILayout.MaxWidth(Screen.width / 100 * 15), GUILayout.MinWidth(Screen.width / 100 * 15)))
             {
-                // This button and the five rows after it send addValue. The boxes beside them
-                // still edit moneyValue, so typing in those boxes does not change what these
-                // buttons send.
+                // This button and the five rows after it send addValue, which reads moneyValue,
+                // so they send the amount typed in the boxes beside them.
                 string str = string.Format("-modifyparams {0} 1 {1}", GetFormatRoleName(Global.Data.roleData), addValue);
                 SendGmMsg(str);
             }
@@ -2324,11 +2323,10 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             GUILayout.BeginHorizontal();
             if (GUILayout.Button("Clear temporary attributes"))
             {
-                // This sends i itself, starting at 5. The F12 shortcut sends i-4 for the same
-                // range.
+                // Like the F12 shortcut and the rows, this sends i-4 for the properties from 5.
                 for (int i = 5; i < propertyName.Length; i++)
                 {
-                    SendGmMsg(string.Format("-testdata 0 {0} {1}", i, 0));
+                    SendGmMsg(string.Format("-testdata 0 {0} {1}", i - 4, 0));
                 }
             }
             GUILayout.EndHorizontal();

@@ -1,7 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Linq;
+using System.Reflection;
 using GameServer;
 using SolraViaEngine.GameEngine.Logic;
+using SolraViaEngine.GameEngine.Network.Tools;
 using SolraViaEngine.GameFramework;
 using UnityEngine;
 using Xunit;
@@ -23,10 +27,18 @@ namespace Tests
         private readonly StringWriter debugLines = new StringWriter();
         private readonly TextWriter console = Console.Out;
 
+        /// <summary>The game's static state as a new process has it: each test starts from it again.</summary>
+        private static readonly Dictionary<FieldInfo, object> Initial = new[] { typeof(TestGUIData), typeof(Global), typeof(TimeManager), typeof(MUDebug) }
+            .SelectMany(t => t.GetFields(BindingFlags.Public | BindingFlags.Static)).Where(f => !f.IsLiteral)
+            .ToDictionary(f => f, f => f.GetValue(null));
+
         public Harness()
         {
             FrameRunner.Reset();
             FrameRunner.FrameMilliseconds = 2;
+            foreach (KeyValuePair<FieldInfo, object> field in Initial)
+                field.Key.SetValue(null, field.Value == null || field.Value is string || field.Value.GetType().IsValueType
+                    ? field.Value : Activator.CreateInstance(field.Value.GetType()));
             Console.SetOut(TextWriter.Synchronized(debugLines));
             Server = new StandInServer(ServerSettings.Load(Path.Combine(AppContext.BaseDirectory, "settings.xml")), TextWriter.Synchronized(serverLines));
             int port = Server.Start(0);
@@ -107,7 +119,7 @@ namespace Tests
                 if (control.Text == text && ++seen == n)
                     found = true;
             }
-            throw new InvalidOperationException("No field after " + text);
+            throw new InvalidOperationException("No field after " + text + " in\n" + FrameRunner.FormatLastFrame() + "\nDebug:\n" + DebugLines);
         }
 
         public void Dispose()

@@ -15,8 +15,10 @@ namespace UnityEngine
         public string Kind { get; }
         public int Number { get; }
         public string Text { get; }
-        public DrawnControl(string kind, int number, string text) { Kind = kind; Number = number; Text = text; }
-        public override string ToString() => Kind + "\t" + Number + "\t" + (Text ?? "").Replace("\r", "\\r").Replace("\n", "\\n");
+        /// <summary>GUI.color when it was drawn, by name ("green"), or "" for white.</summary>
+        public string Tint { get; }
+        public DrawnControl(string kind, int number, string text, string tint = "") { Kind = kind; Number = number; Text = text; Tint = tint; }
+        public override string ToString() => Kind + "\t" + Number + "\t" + (Text ?? "").Replace("\r", "\\r").Replace("\n", "\\n") + (Tint.Length > 0 ? "\t(" + Tint + ")" : "");
     }
 
     public static class FrameRunner
@@ -143,7 +145,7 @@ namespace UnityEngine
             RunFrame();
         }
 
-        /// <summary>The next frame clicks the n-th button or toggle drawn with exactly this text.</summary>
+        /// <summary>The next frame clicks the n-th button or toggle drawn with exactly this text (a text ending in '*': that begins so).</summary>
         public static void QueueClick(string text, int n = 1) => queuedClicks.Add(new Click { Text = text, N = n });
 
         /// <summary>The next frame's text field or text area number <paramref name="fieldNumber"/> (from 1) returns this text.</summary>
@@ -188,7 +190,7 @@ namespace UnityEngine
             drawnCounts.TryGetValue(text ?? "", out int n);
             drawnCounts[text ?? ""] = ++n;
             if (!GUI.enabled) return false; // a disabled control is drawn but takes no click
-            var click = clicks.FirstOrDefault(c => !c.Used && c.Text == text && c.N == n);
+            var click = clicks.FirstOrDefault(c => !c.Used && c.N == n && (c.Text == text || c.Text.EndsWith("*") && (text ?? "").StartsWith(c.Text.TrimEnd('*'))));
             if (click == null) return false;
             click.Used = true;
             return true;
@@ -203,7 +205,14 @@ namespace UnityEngine
             return text;
         }
 
-        internal static void Record(string kind, int number, string text) => drawing.Add(new DrawnControl(kind, number, text));
+        internal static void Record(string kind, int number, string text) => drawing.Add(new DrawnControl(kind, number, text, TintName(GUI.color)));
+
+        static string TintName(Color c)
+        {
+            foreach (var (name, known) in new[] { ("", Color.white), ("green", Color.green), ("red", Color.red), ("yellow", Color.yellow), ("magenta", Color.magenta) })
+                if (c.r == known.r && c.g == known.g && c.b == known.b) return name;
+            return c.r + "," + c.g + "," + c.b;
+        }
 
         static bool Runs(MonoBehaviour b) => !b.destroyed && b.enabled && b.gameObject != null && b.gameObject.activeSelf;
 
