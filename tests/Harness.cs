@@ -25,6 +25,8 @@ namespace Tests
         public readonly StandInServer Server;
         private readonly StringWriter serverLines = new StringWriter();
         private readonly StringWriter debugLines = new StringWriter();
+        // Writes lock the synchronized writers themselves; reads take the same locks.
+        private readonly TextWriter serverSync, debugSync;
         private readonly TextWriter console = Console.Out;
 
         /// <summary>The game's static state as a new process has it: each test starts from it again.</summary>
@@ -39,8 +41,10 @@ namespace Tests
             foreach (KeyValuePair<FieldInfo, object> field in Initial)
                 field.Key.SetValue(null, field.Value == null || field.Value is string || field.Value.GetType().IsValueType
                     ? field.Value : Activator.CreateInstance(field.Value.GetType()));
-            Console.SetOut(TextWriter.Synchronized(debugLines));
-            Server = new StandInServer(ServerSettings.Load(Path.Combine(AppContext.BaseDirectory, "settings.xml")), TextWriter.Synchronized(serverLines));
+            serverSync = TextWriter.Synchronized(serverLines);
+            debugSync = TextWriter.Synchronized(debugLines);
+            Console.SetOut(debugSync);
+            Server = new StandInServer(ServerSettings.Load(Path.Combine(AppContext.BaseDirectory, "settings.xml")), serverSync);
             int port = Server.Start(0);
             new GameObject("GameMain").AddComponent<GameMain>();
             Global.Data.ServerData.LastServer.nServerPort = port;
@@ -50,12 +54,12 @@ namespace Tests
 
         public string ServerLines
         {
-            get { return serverLines.ToString(); }
+            get { lock (serverSync) return serverLines.ToString(); }
         }
 
         public string DebugLines
         {
-            get { return debugLines.ToString(); }
+            get { lock (debugSync) return debugLines.ToString(); }
         }
 
         /// <summary>Runs frames until the condition holds; fails after about two seconds.</summary>
