@@ -50,7 +50,7 @@ public static class Program
                 break;
             case "click":
                 // A last word that is a number is N, unless the whole text names a control of the last frame.
-                if (words.Length > 2 && int.TryParse(words[words.Length - 1], out n) && !FrameRunner.LastFrame.Any(c => c.Text == rest))
+                if (words.Length > 2 && int.TryParse(words[words.Length - 1], out n) && !FrameRunner.LastFrame.Any(c => c.Text == rest || c.Kind == "Toggle" && c.Text.Substring(4) == rest))
                     FrameRunner.QueueClick(rest.Substring(0, rest.LastIndexOf(' ')), n);
                 else
                     FrameRunner.QueueClick(rest);
