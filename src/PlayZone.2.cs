@@ -494,7 +494,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                 Global.GetLang("Cancel"),
                 InputText.Create(Global.GetLang("Time:")),
                 new EventData(GMessageW.GAME_HILLT_CALLBACK, delegate(object data){
-                     if (data == Global.GetLang("OK"))
+                     if (((object[])data)[0] as string == Global.GetLang("OK"))
                     {
                         var v = InputText.GetStr(((EventData)((object[])data)[1]).Data as InputText);
                         

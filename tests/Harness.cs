@@ -52,6 +52,21 @@ namespace Tests
             RunUntil(() => Global.Data.roleData.RoleID != 0);
         }
 
+        private static readonly string MenuFile = Path.Combine(AppContext.BaseDirectory, "GameRes", "GMMenu.txt");
+        private string shippedMenu;
+
+        /// <summary>Pages 1 and 2 list these rows instead of the shipped menu until the test ends; page 1 opens.</summary>
+        public void Menu(params string[] lists)
+        {
+            shippedMenu = shippedMenu ?? File.ReadAllText(MenuFile);
+            File.WriteAllText(MenuFile, "[list]\n" + string.Join("\n[list]\n", lists) + "\n");
+            if (unlocked)
+                FrameRunner.PressKey(KeyCode.F1);
+            else
+                Open();
+            FrameRunner.PressKey(KeyCode.F1);
+        }
+
         public string ServerLines
         {
             get { lock (serverSync) return serverLines.ToString(); }
@@ -76,8 +91,11 @@ namespace Tests
             RunUntil(() => ServerLines.Contains("[server] " + line + Environment.NewLine));
         }
 
+        private bool unlocked;
+
         public void Unlock()
         {
+            unlocked = true;
             foreach (int press in UnlockPattern)
                 FrameRunner.PressKey(KeyCode.Menu, press == 1 ? 0.6f : 0);
         }
@@ -130,6 +148,8 @@ namespace Tests
         {
             SolraViaEngine.GameEngine.Network.GameInstance.Game.GameClient.Disconnect();
             Server.Stop();
+            if (shippedMenu != null)
+                File.WriteAllText(MenuFile, shippedMenu);
             Console.SetOut(console);
             FrameRunner.Reset();
         }

@@ -34,6 +34,7 @@ namespace SolraViaEngine.GameFramework
         {
             Instance = this;
             Global.Data = new GData();
+            Global.GGlobal.RegisterListeners(Global.Data.EventMgr);
             XElement settings = Global.GetGameResXml("Settings.xml");
             Global.Data.UserID = Global.GetXElementAttributeStr(settings, "UserID");
             Global.Data.ServerData.LastServer.strServerIP = Global.GetXElementAttributeStr(settings, "ServerIP");

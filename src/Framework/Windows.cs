@@ -7,6 +7,7 @@ using SolraViaEngine.GameEngine.Logic.UI.MainBottom;
 using SolraViaEngine.GameEngine.Logic.UI.MainBottom.Skill;
 using SolraViaEngine.GameEngine.Network;
 using SolraViaEngine.GameFramework.EffectModel;
+using SolreLiaLua.Event;
 using UnityEngine;
 
 namespace SolraViaEngine.GameFramework.Logic
@@ -148,7 +149,21 @@ namespace SolraViaEngine.GameFramework.Logic
         public NewTask NewTaskO = new NewTask();
         public UIManager uiManager = new UIManager();
 
+        public GameWindow UpgradeNotice = new GameWindow("Upgrade notice");
+        public GameWindow NetPlayEvent = new GameWindow("City war");
+        public GameWindow ChengZhanResult = new GameWindow("Roland city war result");
+        public GameWindow LangHunResult = new GameWindow("Wolf soul domain result");
+
         public static MainScreen Mainscreen = new MainScreen();
+
+        /// <summary>The windows that show the game's events.</summary>
+        public void RegisterListeners(EventManager events)
+        {
+            events.AddListener(GameEvents.CMD_PLAY_UPGRADE_NOTICE, level => UpgradeNotice.Show("level", level));
+            events.AddListener(GEventType.GAME_NETPLAYEEVENT, e => NetPlayEvent.Show(((MEvent)e).Params));
+            events.AddListener(GEventType.CMD_CHENGZHANJIESHUO_SHOWUI, e => ChengZhanResult.Show(((EventParam)e).Params));
+            events.AddListener(GEventType.CMD_GUOJIALONGHUNJIESHUO_SHOWUI, e => LangHunResult.Show(((EventParam)e).Params));
+        }
         public static SkillTimerManager SkillTimerManagerO;
         public static SocketClient SocketClientO = new SocketClient();
         public static GEffectMgr GEffectMgrO = new GEffectMgr();

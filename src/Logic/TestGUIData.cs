@@ -72,7 +72,7 @@ namespace SolraViaEngine.GameEngine.Logic
         public static GChildWindow WindowBak;
 
         // Named test actions
-        public static string SetMyLevel = "", SetTaskID = "", NPCID = "", PlotID = "", HuiJiPos = "", StarAndLevel = "",
+        public static string SetMyLevel = "60", SetTaskID = "1010", NPCID = "200", PlotID = "1", HuiJiPos = "0", StarAndLevel = "11",
             FindGoodsName = "", FuBenID = "", FuBenSeqID = "", SaleType = "", SaleID = "", SaleMoney = "", SaleColor = "",
             SaleDesc = "", ChengZhanBidSite = "", ChengZhanBidMoney = "", KuaFuLine = "", KuaFuMapCode = "",
             GuangMuID = "", GuangMuState = "", UnityTimeScale = "1";

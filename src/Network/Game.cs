@@ -6,6 +6,7 @@ using System.Globalization;
 using Server.Data;
 using Server.Protocol;
 using Server.Tools;
+using SolraViaEngine.GameEngine.Data;
 using SolraViaEngine.GameEngine.Logic;
 using SolraViaEngine.GameEngine.Network.GameInstance;
 using SolraViaEngine.GameEngine.Network.Protocol;
@@ -116,6 +117,7 @@ namespace SolraViaEngine.GameEngine.Network
         {
             Global.Data.roleData = role;
             Global.Data.BagInfo.Load(role.GoodsDataList);
+            Global.Data.TaskMgr.Tasks = role.TaskDataList.ConvertAll(t => new TaskCommonData { CurTaskID = t.TaskID, TaskType = t.TaskType, ProcessNumber = t.ProcessNumber });
             Global.Data.Leader.RoleID = role.RoleID;
             Global.Data.Leader.name = "Leader";
             Global.Data.Leader.Coordinate = new SolraViaEngine.Drawing.Point(role.PosX, role.PosY);

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using Server.Protocol;
 using Server.Tools.Pattern;
 using SolraViaEngine.GameEngine.FileSystem;
@@ -15,7 +16,7 @@ namespace SolraViaEngine.GameEngine.Network.GameInstance
     {
         public static void SendRequest(int cmd, params object[] fields)
         {
-            SendText(cmd, Global.Data.roleData.RoleID + ":" + string.Join(":", fields));
+            SendText(cmd, string.Join(":", new object[] { Global.Data.roleData.RoleID }.Concat(fields)));
         }
 
         public static void SpriteEnterFuBen(int fuBenID)

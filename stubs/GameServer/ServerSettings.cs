@@ -39,6 +39,12 @@ namespace GameServer
                     Fill(g, goods);
                     s.Role.GoodsDataList.Add(g);
                 }
+                foreach (XElement task in role.Elements("Task"))
+                {
+                    var t = new TaskData();
+                    Fill(t, task);
+                    s.Role.TaskDataList.Add(t);
+                }
             }
             XElement props = root.Element("Props");
             if (props != null)

@@ -41,6 +41,20 @@ namespace Server.Data
         [ProtoMember(30)] public List<int> RoleCommonUseIntPamams = new List<int>();
         [ProtoMember(31)] public List<int> HuiJis = new List<int>();
         [ProtoMember(32)] public List<GoodsData> GoodsDataList = new List<GoodsData>();
+        [ProtoMember(33)] public List<TaskData> TaskDataList = new List<TaskData>();
+    }
+
+    /// <summary>
+    /// A task the role is doing.
+    /// </summary>
+    [ProtoContract]
+    public class TaskData
+    {
+        [ProtoMember(1)] public int TaskID;
+        /// <summary>1 for the main task.</summary>
+        [ProtoMember(2)] public int TaskType;
+        /// <summary>How far the role has got in it.</summary>
+        [ProtoMember(3)] public int ProcessNumber;
     }
 
     /// <summary>
