@@ -37,7 +37,6 @@ namespace SolraViaEngine.GameEngine.FileSystem
             {
                 res = new GameObject(path.TrimEnd('/'));
                 res.AddComponent<Animation>();
-                res.SetActive(false);
                 loaded[path] = res;
             }
             callback(res);

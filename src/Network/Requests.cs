@@ -194,6 +194,7 @@ namespace SolraViaEngine.GameFramework.EffectModel
             {
                 GameObject made = UnityEngine.Object.Instantiate(effect);
                 made.transform.localScale = Vector3.one * scale;
+                made.transform.position = Global.Data.GameScene.mainPeople.FootPoint;
                 made.SetActive(show);
                 SceneEffects.Add(made);
             });

@@ -93,7 +93,10 @@ namespace SolraViaEngine.Sprite.Player
         {
             WornParts = new List<int>(fashions);
             GameObject go = model as GameObject ?? (model as SolraViaEngine.Sprite.GResSprite)?.asset;
-            Debug.Log(string.Format("Model {0} wears [{1}] ({2})", go == null ? "none" : go.name, fashions.SJoin(), option));
+            if (go == null)
+                Debug.Log(string.Format("No model wears [{0}]", fashions.SJoin()));
+            else
+                Debug.Log(string.Format("Model {0} at {1} facing {2} wears [{3}] ({4})", go.name, go.transform.position, go.transform.eulerAngles.y, fashions.SJoin(), option));
         }
 
         public void SetOccSuit(string suit, List<int> fashions)

@@ -3,6 +3,7 @@ using System.Collections.Generic;
 using System.Linq;
 using Server.Data;
 using SolraViaEngine.Drawing;
+using SolraViaEngine.GameEngine.Data;
 using SolraViaEngine.GameEngine.FileSystem;
 using SolraViaEngine.GameEngine.Logic;
 using SolraViaEngine.GameEngine.Sprite;
@@ -67,11 +68,17 @@ namespace SolraViaEngine.GameFramework.GameForScene
             {
                 user = new DGOneUser { userDBId = role.RoleID };
                 GResMgr.Instance.getRes(AssetsPath.GetResPath(0, ""), typeof(GameObject), false,
-                    delegate (GameObject model) { user.asset.gameobject = new GResSprite { asset = model }; });
+                    delegate (GameObject model) { user.asset.gameobject = new GResSprite { asset = UnityEngine.Object.Instantiate(model) }; });
                 dicRoles[role.RoleID] = user;
             }
             user.userData.intData[SolreLiaLua.LuaInterface.RoleDataUpdates.OCCUPATION] = role.Occupation;
             user.asset.Occupation = role.Occupation;
+            GameObject leader = ((GResSprite)user.asset.gameobject).asset;
+            leader.name = role.RoleName;
+            leader.transform.position = mainPeople.FootPoint;
+            // What the role wears shows as its helm and weapon fashion.
+            user.userData.dicOtherAttributeData[(int)MixCatergories.HELM_WEAPON] =
+                string.Join(",", role.GoodsDataList.Where(g => g.Using == (int)BagCategores.Wield).Select(g => g.GoodsID));
         }
     }
 }
