@@ -8,15 +8,6 @@ namespace Tests
 {
     public class GameDataTests
     {
-        private static Harness Tab11()
-        {
-            Harness h = new Harness();
-            h.Open();
-            FrameRunner.PressKey(KeyCode.F3);
-            FrameRunner.PressKey(KeyCode.F2);
-            return h;
-        }
-
         private static string[] Sent(Harness h, string command)
         {
             return Regex.Matches(h.ServerLines, @"\[server\] GM " + Regex.Escape(command) + @" (.*)\r?\n").Select(m => m.Groups[1].Value).ToArray();
@@ -25,7 +16,7 @@ namespace Tests
         [Fact]
         public void Tab10ShowsTheRoleAndTeleportsTheLeader()
         {
-            using (Harness h = Tab11())
+            using (Harness h = Harness.OnTab("Role 1"))
             {
                 h.Click("letter interest");
                 Assert.True(h.Shows("1 Official"));
@@ -49,7 +40,7 @@ namespace Tests
         [Fact]
         public void OrdinaryBagRecycleDestroysTheBagsGoodsButNotTheWornOnes()
         {
-            using (Harness h = Tab11())
+            using (Harness h = Harness.OnTab("Role 1"))
             {
                 h.Click("Recycling of ordinary backpacks");
                 h.RunUntil(() => Regex.Matches(h.ServerLines, @"packet 300 \(\d+ bytes\): 10001:").Count == 3);
@@ -61,7 +52,7 @@ namespace Tests
         [Fact]
         public void UpgradeSendsTheMissingExperienceScaledAndInChunks()
         {
-            using (Harness h = Tab11())
+            using (Harness h = Harness.OnTab("Role 1"))
             {
                 Global.Data.roleData.ChangeLifeCount = 1;
                 h.Type(h.FieldAfter("upgrade"), "80");
@@ -78,7 +69,7 @@ namespace Tests
         [Fact]
         public void ExperienceFillsAnEmptyFieldBeforeItSends()
         {
-            using (Harness h = Tab11())
+            using (Harness h = Harness.OnTab("Role 1"))
             {
                 h.Click("experience");
                 Assert.Equal("2000000000", FrameRunner.LastFrame.First(c => c.Number == h.FieldAfter("experience")).Text);
@@ -91,7 +82,7 @@ namespace Tests
         [Fact]
         public void ArticleTurnsTheExcellenceOfRebirthGoodsOnly()
         {
-            using (Harness h = Tab11())
+            using (Harness h = Harness.OnTab("Role 1"))
             {
                 int id = h.FieldAfter("article");
                 FrameRunner.QueueType(id, "2000");
@@ -113,7 +104,7 @@ namespace Tests
         [Fact]
         public void SuitGrantsEachRangeOnceASecond()
         {
-            using (Harness h = Tab11())
+            using (Harness h = Harness.OnTab("Role 1"))
             {
                 foreach (string suit in new[] { "1", "105", "202", "201" })
                 {
@@ -132,7 +123,7 @@ namespace Tests
         [Fact]
         public void SearchesListIdsAndTitlesWhoseClickFillsTheFields()
         {
-            using (Harness h = Tab11())
+            using (Harness h = Harness.OnTab("Role 1"))
             {
                 h.Type(h.FieldAfter("Check items") , "Sword");
                 Assert.True(h.Shows("0:1000:Dragon Sword"));
@@ -173,7 +164,7 @@ namespace Tests
         [Fact]
         public void SignetSendsTheEmblemOfTheLevelAndStar()
         {
-            using (Harness h = Tab11())
+            using (Harness h = Harness.OnTab("Role 1"))
             {
                 h.Click("Role 2");
                 int level = h.FieldAfter("Signet");

@@ -13,16 +13,6 @@ namespace Tests
             return Regex.Matches(h.ServerLines, Regex.Escape("[server] GM " + text)).Count;
         }
 
-        private static Harness OpenTab(string tab)
-        {
-            Harness h = new Harness();
-            h.Open();
-            FrameRunner.PressKey(KeyCode.F3);
-            FrameRunner.PressKey(KeyCode.F2);
-            h.Click(tab);
-            return h;
-        }
-
         [Fact]
         public void OrderReachesTheServerAndItsResultShowsOnPage3()
         {
@@ -88,7 +78,7 @@ namespace Tests
         [Fact]
         public void Tab12RowsSendTheAmountTypedBesideThem()
         {
-            using (Harness h = OpenTab("Role 2"))
+            using (Harness h = Harness.OnTab("Role 2"))
             {
                 h.Type(h.FieldAfter("Artifact Soul"), "500");
                 h.Click("gold");
@@ -103,7 +93,7 @@ namespace Tests
         [Fact]
         public void RelicSplitsItsLevelsAndBuildingUpgradesOncePerLevel()
         {
-            using (Harness h = OpenTab("Role 2"))
+            using (Harness h = Harness.OnTab("Role 2"))
             {
                 h.Type(h.FieldAfter("Relic"), "20");
                 h.Click("Relic");
@@ -124,7 +114,7 @@ namespace Tests
         [Fact]
         public void TalentPointsReconnectAndLogInAgain()
         {
-            using (Harness h = OpenTab("Role 2"))
+            using (Harness h = Harness.OnTab("Role 2"))
             {
                 h.Click("Talent points");
                 h.WaitServer("GM -talentCount ");
@@ -170,7 +160,7 @@ namespace Tests
         [Fact]
         public void Tab13TimeSendsFullWidthColons()
         {
-            using (Harness h = OpenTab("work With"))
+            using (Harness h = Harness.OnTab("work With"))
             {
                 h.Type(h.FieldAfter("Set time:" + Global.GetCorrectDateTime().ToString("yyyy-MM-dd HH:mm:ss")), "2026-12-20 08:00:00");
                 h.Click("Set time:*");

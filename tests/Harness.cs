@@ -107,6 +107,17 @@ namespace Tests
             FrameRunner.PressKey(KeyCode.Menu, 0.6f);
         }
 
+        /// <summary>A new harness with the panel open on the tab of the tab bar.</summary>
+        public static Harness OnTab(string tab)
+        {
+            Harness h = new Harness();
+            h.Open();
+            FrameRunner.PressKey(KeyCode.F3);
+            FrameRunner.PressKey(KeyCode.F2);
+            h.Click(tab);
+            return h;
+        }
+
         public void Click(string text, int n = 1)
         {
             FrameRunner.QueueClick(text, n);

@@ -12,20 +12,10 @@ namespace Tests
 {
     public class ToolsTests
     {
-        private static Harness Tab13()
-        {
-            Harness h = new Harness();
-            h.Open();
-            FrameRunner.PressKey(KeyCode.F3);
-            FrameRunner.PressKey(KeyCode.F2);
-            h.Click("work With");
-            return h;
-        }
-
         [Fact]
         public void AgreementHelpSwitchesBothWays()
         {
-            using (Harness h = Tab13())
+            using (Harness h = Harness.OnTab("work With"))
             {
                 h.Click("Agreement help");
                 Assert.True(h.Shows("First, send a protocol string"));
@@ -37,7 +27,7 @@ namespace Tests
         [Fact]
         public void ReceivedAgreementIsHandledAsIfTheServerSentIt()
         {
-            using (Harness h = Tab13())
+            using (Harness h = Harness.OnTab("work With"))
             {
                 FrameRunner.QueueType(1, "201");
                 FrameRunner.QueueType(2, "-hello, ,world");
@@ -52,7 +42,7 @@ namespace Tests
         [Fact]
         public void AgreementSendsTheTypedFieldsWithTheRoleId()
         {
-            using (Harness h = Tab13())
+            using (Harness h = Harness.OnTab("work With"))
             {
                 FrameRunner.QueueType(3, "1907");
                 FrameRunner.QueueType(4, "r,100203,1");
@@ -68,7 +58,7 @@ namespace Tests
         [Fact]
         public void AnalysisParsesEachFieldByItsTypeAndSendsTheObject()
         {
-            using (Harness h = Tab13())
+            using (Harness h = Harness.OnTab("work With"))
             {
                 FrameRunner.QueueType(5, "Server.Data.");
                 FrameRunner.QueueType(6, "RoleData");
@@ -102,7 +92,7 @@ namespace Tests
         [Fact]
         public void TimeDifferenceAsksTheServerOrAddsMinutesOrSeconds()
         {
-            using (Harness h = Tab13())
+            using (Harness h = Harness.OnTab("work With"))
             {
                 TimeManager.LocalTimeSubServerTime = 123;
                 h.Click("Client/server time difference [minutes][value]");
@@ -124,7 +114,7 @@ namespace Tests
         [Fact]
         public void TogglesSetTheOverlaysWhichStayWhenThePanelCloses()
         {
-            using (Harness h = Tab13())
+            using (Harness h = Harness.OnTab("work With"))
             {
                 h.Click("Showing obstacles");
                 h.Click("Display visual range");
@@ -144,7 +134,7 @@ namespace Tests
         [Fact]
         public void FpsCounterSwitchesAndCacheClears()
         {
-            using (Harness h = Tab13())
+            using (Harness h = Harness.OnTab("work With"))
             {
                 FPSCounter counter = Global.MainCamera.GetComponent<FPSCounter>();
                 Assert.False(counter.enabled);

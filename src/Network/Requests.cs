@@ -210,7 +210,3 @@ namespace SolraViaEngine.GameFramework
         public static bool IsShowPhotonStatusWhenConnecting;
     }
 }
-
-namespace Mellalia.Xml
-{
-}
