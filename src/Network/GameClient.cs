@@ -34,11 +34,6 @@ namespace SolraViaEngine.GameEngine.Network
         private NetworkStream stream;
         private readonly Queue<MUSocketConnectEventArgs> received = new Queue<MUSocketConnectEventArgs>();
 
-        public bool Connected
-        {
-            get { return tcp != null && tcp.Connected; }
-        }
-
         public bool Connect(string ip, int port)
         {
             Disconnect();
@@ -107,20 +102,6 @@ namespace SolraViaEngine.GameEngine.Network
                 }
                 GlobalPlayZone.ProcessNetCommand(e);
             }
-        }
-
-        /// <summary>Waits until a packet has arrived or the time is up; for callers that must not go on without an answer.</summary>
-        public bool WaitReceived(int milliseconds)
-        {
-            DateTime end = DateTime.Now.AddMilliseconds(milliseconds);
-            while (DateTime.Now < end)
-            {
-                lock (received)
-                    if (received.Count > 0)
-                        return true;
-                Thread.Sleep(5);
-            }
-            return false;
         }
 
         private void ReadLoop(NetworkStream from)
