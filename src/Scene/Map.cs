@@ -210,31 +210,34 @@ namespace SolraViaEngine.GameFramework.ROL.Path
         /// <summary>Bottom right.</summary>
         public static Point GetEndRightBottomGrid(ClientModel.GameSceneModel scene)
         {
-            return new Point(GetStartRightBottomGrid(scene.mainPeople).X + ViewCols - 1, GetStartRightBottomGrid(scene.mainPeople).Y);
+            Point start = GetStartRightBottomGrid(scene.mainPeople);
+            return new Point(start.X + ViewCols - 1, start.Y);
         }
 
         /// <summary>Top left.</summary>
         public static Point GetStartTopLeftGrid(GSprite leader)
         {
-            return new Point(GetStartRightBottomGrid(leader).X, GetStartRightBottomGrid(leader).Y + ViewRows - 1);
+            Point start = GetStartRightBottomGrid(leader);
+            return new Point(start.X, start.Y + ViewRows - 1);
         }
 
         /// <summary>Top right.</summary>
         public static Point GetEndTopLeftGrid(ClientModel.GameSceneModel scene)
         {
-            return new Point(GetEndRightBottomGrid(scene).X, GetStartTopLeftGrid(scene.mainPeople).Y);
+            Point start = GetStartRightBottomGrid(scene.mainPeople);
+            return new Point(start.X + ViewCols - 1, start.Y + ViewRows - 1);
         }
 
         /// <summary>Length of the window, in grids.</summary>
         public static int GetEnd(ClientModel.GameSceneModel scene)
         {
-            return GetEndRightBottomGrid(scene).X - GetStartRightBottomGrid(scene.mainPeople).X + 1;
+            return ViewCols;
         }
 
         /// <summary>Width of the window, in grids.</summary>
         public static int GetStart(ClientModel.GameSceneModel scene)
         {
-            return GetStartTopLeftGrid(scene.mainPeople).Y - GetStartRightBottomGrid(scene.mainPeople).Y + 1;
+            return ViewRows;
         }
     }
 }
