@@ -66,7 +66,10 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
         ActionDict["刷掉落物品"] = (s) =>
         {
-            SystemHelpPart.RefreshFallGoods();
+            if (GUILayout.Button("Brush dropped items"))
+            {
+                SystemHelpPart.RefreshFallGoods();
+            }
         };
 
         ActionDict["血色城堡奖励"] = (s) =>
@@ -103,7 +106,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             {
                 int a = UnityEngine.Random.Range(0, 100000);
                 int b = UnityEngine.Random.Range(0, 100000);
-                if ((a + b) % 2 == 5)
+                if ((a + b) % 2 == 0)
                     SystemHelpPart.ZhanLiChangeTo(a, b);
                 else
                     SystemHelpPart.ZhanLiChangeTo(a, -1);
@@ -238,23 +241,29 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
         ActionDict["刷任务物品"] = (s) =>
         {
-            SystemHelpPart.RefreshTaskFallGoods();
+            if (GUILayout.Button("Brush task items"))
+            {
+                SystemHelpPart.RefreshTaskFallGoods();
+            }
         };
 
         ActionDict["伤害数字"] = (s) =>
         {
-            MainGUI.GameGUI.Instance.hitNumListGUI.AddCombatHitNum(new HitObj()
+            if (GUILayout.Button("Damage number"))
             {
-                Damage = 9999999,
-                Name = "456",
-                AttackerID = MainGUI.GameGUI.Instance.mainPeopleGUI.roleID,
-                AttackType = AttackTypes.AtBeAttacked,
-                EffectID = 0,
-                HitEffectID=0,
-                FlyEffectID=0,
-                TargetID = Global.Data.Leader.RoleID,
-                ObjID = 2
-            });
+                MainGUI.GameGUI.Instance.hitNumListGUI.AddCombatHitNum(new HitObj()
+                {
+                    Damage = 9999999,
+                    Name = "456",
+                    AttackerID = MainGUI.GameGUI.Instance.mainPeopleGUI.roleID,
+                    AttackType = AttackTypes.AtBeAttacked,
+                    EffectID = 0,
+                    HitEffectID=0,
+                    FlyEffectID=0,
+                    TargetID = Global.Data.Leader.RoleID,
+                    ObjID = 2
+                });
+            }
         };
 
         ActionDict["新任务"] = (s) =>
@@ -264,100 +273,106 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
         ActionDict["同屏-克隆主角"] = (s) =>
         {
-            GSprite monster = Global.FindSprite("Leader");
-
-            // The resource arrives in a callback, so the leader sprite is captured beforehand and
-            // used later inside it.
-            GResMgr.Instance.getRes(AssetsPath.GetResPath(0, ""), typeof(UnityEngine.GameObject), false, delegate (GameObject obj)
+            if (GUILayout.Button("Clone the leader"))
             {
-                GameObject Monster = GameObject.Instantiate(obj);
+                GSprite monster = Global.FindSprite("Leader");
 
-                // The seed is the current tick count cast to int. Two clicks within the same tick
-                // would place clones at the same spot.
-                System.Random r = new System.Random((int)System.DateTime.Now.Ticks);
-
-                // Random.Next has an exclusive upper bound, so both grid coordinates fall in
-                // 100..199.
-                Monster.transform.position = MapUtils.GetTerrainPoint(GameManager.MapMgr.ActiveTerrain, r.Next(100, 200), r.Next(100, 200));
-                Monster.GetComponent<Animation>().playOnSynWithFixUpdate(GameAnimationNames.STAND);
-                // Adding 180 degrees to the leader's eight-way direction turns the clone to face
-                // the opposite way.
-                Monster.transform.eulerAngles = new Vector3(0.0f, RoleDirction.DIR8_DEGREE[monster.Direction] + 180.0f, 0.0f);
-
-                fashionOpt option = new fashionOpt();
-                // Because of the break, only the first role in dicRoles dresses the clone.
-                foreach (DGOneUser item in (Global.Data.GameScene as MapCopyGame).dicRoles.Values)
+                // The resource arrives in a callback, so the leader sprite is captured beforehand and
+                // used later inside it.
+                GResMgr.Instance.getRes(AssetsPath.GetResPath(0, ""), typeof(UnityEngine.GameObject), false, delegate (GameObject obj)
                 {
-                    option.Set(item);
+                    GameObject Monster = GameObject.Instantiate(obj);
 
-                    RoleVO vo = new RoleVO();
-                    vo.RoleID = item.userDBId;
-                    vo.ConvertGoodsDictFromOtherAttributes(item.userData.dicOtherAttributeData);
-                    List<int> fashions;
-                    ChangeUI.CalculateFashion(gameObject: Monster, isLeader: false, showHelm: false, showweapon: true, showSuit: true, showFace: true, showWing: false,
-                       fender: null, attr: item.userData.dicOtherAttributeData, fashions: out fashions);
-                    Monster.name = UnityEngine.Random.Range(0, 1000).ToString();
-                    item.asset.PartLODrule(Monster, fashions, option.FixStatus(0, true, false, true, option.onFace, option.onWing, 1), true);
-                    break;
-                }
-            });
+                    // The seed is the current tick count cast to int. Two clicks within the same tick
+                    // would place clones at the same spot.
+                    System.Random r = new System.Random((int)System.DateTime.Now.Ticks);
+
+                    // Random.Next has an exclusive upper bound, so both grid coordinates fall in
+                    // 100..199.
+                    Monster.transform.position = MapUtils.GetTerrainPoint(GameManager.MapMgr.ActiveTerrain, r.Next(100, 200), r.Next(100, 200));
+                    Monster.GetComponent<Animation>().playOnSynWithFixUpdate(GameAnimationNames.STAND);
+                    // Adding 180 degrees to the leader's eight-way direction turns the clone to face
+                    // the opposite way.
+                    Monster.transform.eulerAngles = new Vector3(0.0f, RoleDirction.DIR8_DEGREE[monster.Direction] + 180.0f, 0.0f);
+
+                    fashionOpt option = new fashionOpt();
+                    // Because of the break, only the first role in dicRoles dresses the clone.
+                    foreach (DGOneUser item in (Global.Data.GameScene as MapCopyGame).dicRoles.Values)
+                    {
+                        option.Set(item);
+
+                        RoleVO vo = new RoleVO();
+                        vo.RoleID = item.userDBId;
+                        vo.ConvertGoodsDictFromOtherAttributes(item.userData.dicOtherAttributeData);
+                        List<int> fashions;
+                        ChangeUI.CalculateFashion(gameObject: Monster, isLeader: false, showHelm: false, showweapon: true, showSuit: true, showFace: true, showWing: false,
+                           fender: null, attr: item.userData.dicOtherAttributeData, fashions: out fashions);
+                        Monster.name = UnityEngine.Random.Range(0, 1000).ToString();
+                        item.asset.PartLODrule(Monster, fashions, option.FixStatus(0, true, false, true, option.onFace, option.onWing, 1), true);
+                        break;
+                    }
+                });
+            }
         };
 
         // Spawns NPCs listed in the configuration, starting from the first ID typed into the NPC
         // field.
         ActionDict["根据配表添加其他角色"] = (s) =>
         {
-
-            string NPCIDStr = _CalNPCIDS(GSpriteTypes.NPC);
-
-            GSprite monster = Global.FindSprite("Leader");
-
-
-            GResMgr.Instance.getRes(AssetsPath.GetResPath(0, ""), typeof(UnityEngine.GameObject), false, delegate (GameObject obj)
+            if (GUILayout.Button("Add roles from the config"))
             {
-                Debug.Log("" + NPCIDStr);
-                // _CalNPCIDS ends with a trailing space, so the split array ends with an empty
-                // entry. The break at the end of the loop means only the first ID is ever spawned.
-                string[] idList = NPCIDStr.Split(new char[] { ' ' });
+                string NPCIDStr = _CalNPCIDS(GSpriteTypes.NPC);
 
-                System.Random r = new System.Random((int)System.DateTime.Now.Ticks);
+                GSprite monster = Global.FindSprite("Leader");
 
-                GameObject Monster;
 
-                foreach (string id in idList)
+                GResMgr.Instance.getRes(AssetsPath.GetResPath(0, ""), typeof(UnityEngine.GameObject), false, delegate (GameObject obj)
                 {
-                    Monster = GameObject.Instantiate(obj);
-                    Debug.Log("NPCIDStr" + id);
-                    GSprite sprite = SpriteCreator.CreateNPC(Global.Data.GameScene as ClientModel.GameSceneModel,
-                    int.Parse(id), Global.CoordMgr.GetClientMouse(), r, r.Next(300, 400)) as GSprite;
+                    Debug.Log("" + NPCIDStr);
+                    // _CalNPCIDS ends with a trailing space, and is empty when no NPC is configured
+                    // from the typed ID on, so empty entries are dropped. The break at the end of the
+                    // loop means only the first ID is ever spawned.
+                    string[] idList = NPCIDStr.Split(new char[] { ' ' }, StringSplitOptions.RemoveEmptyEntries);
 
-                    Monster.transform.eulerAngles = new Vector3(0.0f, RoleDirction.DIR8_DEGREE[monster.Direction] + 180.0f, 0.0f);
+                    System.Random r = new System.Random((int)System.DateTime.Now.Ticks);
 
-                    fashionOpt option = new fashionOpt();
-                    DGOneUser item = (Global.Data.GameScene as MapCopyGame).dicRoles.Values.First();
-                    option.Set(item);
+                    GameObject Monster;
 
-                    RoleVO vo = new RoleVO();
-                    vo.RoleID = item.userDBId;
-                    vo.ConvertGoodsDictFromOtherAttributes(item.userData.dicOtherAttributeData);
-                    sprite.name = UnityEngine.Random.Range(0, 1000).ToString();
+                    foreach (string id in idList)
+                    {
+                        Monster = GameObject.Instantiate(obj);
+                        Debug.Log("NPCIDStr" + id);
+                        GSprite sprite = SpriteCreator.CreateNPC(Global.Data.GameScene as ClientModel.GameSceneModel,
+                        int.Parse(id), Global.CoordMgr.GetClientMouse(), r, r.Next(300, 400)) as GSprite;
 
-                    Monster.transform.position = sprite.FootPoint;
+                        Monster.transform.eulerAngles = new Vector3(0.0f, RoleDirction.DIR8_DEGREE[monster.Direction] + 180.0f, 0.0f);
 
-                    // The attack animation is started before the stand animation is slowed to 0.1
-                    // and played, so stand is the state the model is left in.
-                    Monster.GetComponent<Animation>().playOnSynWithFixUpdate(RoleAnimationConfig.Instance().AttackAnimationName(ConfigRoles.GetJobAttackType(LibExt.SafeToInt32(vo.Occupation))));
-                    Monster.GetComponent<Animation>()[GameAnimationNames.STAND].speed = 0.1f;
-                    Monster.GetComponent<Animation>().playOnSynWithFixUpdate(GameAnimationNames.STAND);
+                        fashionOpt option = new fashionOpt();
+                        DGOneUser item = (Global.Data.GameScene as MapCopyGame).dicRoles.Values.First();
+                        option.Set(item);
 
-                    // The check avoids a duplicate-key exception when the same object ID is
-                    // spawned again.
-                    if (!(Global.Data.GameScene as ClientModel.GameSceneModel).DictGSprite.ContainsKey((ushort)sprite.objID))
-                        (Global.Data.GameScene as ClientModel.GameSceneModel).DictGSprite.Add((ushort)sprite.objID, sprite);
-                    break;
-                }
+                        RoleVO vo = new RoleVO();
+                        vo.RoleID = item.userDBId;
+                        vo.ConvertGoodsDictFromOtherAttributes(item.userData.dicOtherAttributeData);
+                        sprite.name = UnityEngine.Random.Range(0, 1000).ToString();
+
+                        Monster.transform.position = sprite.FootPoint;
+
+                        // The attack animation is started before the stand animation is slowed to 0.1
+                        // and played, so stand is the state the model is left in.
+                        Monster.GetComponent<Animation>().playOnSynWithFixUpdate(RoleAnimationConfig.Instance().AttackAnimationName(ConfigRoles.GetJobAttackType(LibExt.SafeToInt32(vo.Occupation))));
+                        Monster.GetComponent<Animation>()[GameAnimationNames.STAND].speed = 0.1f;
+                        Monster.GetComponent<Animation>().playOnSynWithFixUpdate(GameAnimationNames.STAND);
+
+                        // The check avoids a duplicate-key exception when the same object ID is
+                        // spawned again.
+                        if (!(Global.Data.GameScene as ClientModel.GameSceneModel).DictGSprite.ContainsKey((ushort)sprite.objID))
+                            (Global.Data.GameScene as ClientModel.GameSceneModel).DictGSprite.Add((ushort)sprite.objID, sprite);
+                        break;
+                    }
                 
-            });
+                });
+            }
         };
 
         // Dresses each role whose occupation is 1001, 2001 or 3001 in every configured item ID
@@ -484,7 +499,10 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
         ActionDict["断线重连"] = (s) =>
         {
-            GGlobal.SocketClientO.ReConnectServer(new string[] { });
+            if (GUILayout.Button("Broken line reconnection"))
+            {
+                GGlobal.SocketClientO.ReConnectServer(new string[] { });
+            }
         };
 
         ActionDict["设置时间"] = (s)=>{
@@ -513,24 +531,33 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
         ActionDict["一键回收包裹物品"] = (s) =>
         {
-            GGlobal.Mainscreen.OPBag.getOnekeyComposeInfo();
+            if (GUILayout.Button("One-click recycling of package items"))
+            {
+                GGlobal.Mainscreen.OPBag.getOnekeyComposeInfo();
+            }
         };
 
         // index starts at 0, so the single command is sent with an offset of 0.
         ActionDict["发送所有技能消息"] = (s) =>
         {
-            int index = 0;
-            GGlobal.SkillTimerManagerO.SendCommand(1000 * index++);
+            if (GUILayout.Button("Send all skill messages"))
+            {
+                int index = 0;
+                GGlobal.SkillTimerManagerO.SendCommand(1000 * index++);
+            }
         };
 
         // Sends ten commands with offsets 0, 1000, 2000 … 9000. The post-increment advances index
         // on every call, which ends the loop.
         ActionDict["发送技能10秒每秒10次"] = (s) =>
         {
-            int index = 0;
-            while (index < 10)
+            if (GUILayout.Button("Send skills 10 times a second for 10 seconds"))
             {
-                GGlobal.SkillTimerManagerO.SendCommand(1000 * index++);
+                int index = 0;
+                while (index < 10)
+                {
+                    GGlobal.SkillTimerManagerO.SendCommand(1000 * index++);
+                }
             }
         };
 
@@ -610,7 +637,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             {
                 GResMgr.Instance.getRes("UI/UIItem/Dialogue", typeof(UnityEngine.GameObject), false, delegate (UnityEngine.GameObject obj)
                 {
-                    GameObject gameObject = GameObject.Instantiate(obj, new Vector3(0f, 0f, 0f), new Quaternion(0f, 0f, 0f, 0f)) as GameObject;
+                    GameObject gameObject = GameObject.Instantiate(obj, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
                     gameObject.name = "PlotGUIManager";
                     PlotGUIManager pgm = gameObject.AddComponent<PlotGUIManager>();
                     pgm.Init();
@@ -806,7 +833,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                     }
                 }
                 // The tick difference divided by 10,000 gives the elapsed milliseconds.
-                UnityEngine.MonoBehaviour.print(ziduanprint.ToString().TrimEnd(new char[] { })+"    "+total+"    "+((System.DateTime.Now.Ticks - times)/10000) );
+                UnityEngine.MonoBehaviour.print(ziduanprint.ToString().TrimEnd(new char[] { ',' })+"    "+total+"    "+((System.DateTime.Now.Ticks - times)/10000) );
             }
             TestGUIData.FindGoodsName = GUILayout.TextField(TestGUIData.FindGoodsName, 8);
             GUILayout.EndHorizontal();

@@ -146,9 +146,9 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
         else if (Input.anyKey)
         {
             // Shortcut keys. Input.GetKey is true on every event while the key is held, so keys
-            // without a time guard below send their command again on each OnGUI call for as long
-            // as they are held.
-            if (Input.GetKey(KeyCode.F1))
+            // with a time guard below repeat at its pace for as long as they are held; F1, F2
+            // and F10 act once a press.
+            if (Input.GetKeyDown(KeyCode.F1))
             {
                 // F1 goes through OnF1. If the result is panel 5 while the menu is open, the panel
                 // is closed instead, so tab 5 is never shown from F1.
@@ -159,7 +159,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                     off();
                 }
             }
-            else if (Input.GetKey(KeyCode.F2))
+            else if (Input.GetKeyDown(KeyCode.F2))
             {
                 // F2 opens the panel on Role 1 (tab 11) when it is closed. It then calls OnF1 and
                 // wraps any index above 16 back to 10, so repeated presses cycle through tabs 10
@@ -217,12 +217,11 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                 string str = string.Format("-recover {0}", GetFormatRoleName(Global.Data.roleData));
                 SendGmMsg(str);
             }
-            else if (Input.GetKey(KeyCode.F10))
+            else if (Input.GetKeyDown(KeyCode.F10))
             {
                 // F10 toggles between two sets of three test values, chosen by TestGUIData.wudi.
                 // This method never writes wudi, so the set that is sent depends on the flag being
-                // updated elsewhere. F10 also has no cooldown, so holding it repeats the three
-                // sends every event.
+                // updated elsewhere.
                 if(TestGUIData.wudi)
                 {
                     string str1 = string.Format("-testdata 0 {0} {1}", 95, 0);
@@ -417,6 +416,8 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                 if (PanelIndex == 0)
                 {
                     off();
+                    GUILayout.EndArea();
+                    guiStyle.fontSize = save_fontsize;
                     return;
                 }
             }
@@ -793,9 +794,9 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             {
                 string sever = null;
                 // Item categories 30 to 38 go through chongsheng to turn the excellence field into
-                // the value sent. Other categories send the field unchanged. Convert.ToInt32 and
-                // the dictionary lookup need a valid, known item ID.
-                if (ConfigGoods.GoodsXmlNodeDict[Convert.ToInt32(TestGUIData.GoodsID)].Categoriy >= 30 && ConfigGoods.GoodsXmlNodeDict[Convert.ToInt32(TestGUIData.GoodsID)].Categoriy <= 38)
+                // the value sent. Other categories, and an ID that is not a number or not in the
+                // goods table, send the field unchanged.
+                if (ConfigGoods.GoodsXmlNodeDict.Get(LibExt.SafeToInt32(TestGUIData.GoodsID, 0), null)?.Categoriy >= 30 && ConfigGoods.GoodsXmlNodeDict[Convert.ToInt32(TestGUIData.GoodsID)].Categoriy <= 38)
                 {
                     sever = chongsheng(ConfigGoods.GoodsXmlNodeDict[Convert.ToInt32(TestGUIData.GoodsID)].Categoriy, TestGUIData.GoodsExcelence);
                 }
@@ -838,7 +839,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             if (GUILayout.Button("Suit", GUILayout.MaxWidth(Screen.width / 100 * 10), GUILayout.MinWidth(Screen.width / 100 * 10)))
             {
                 off();
-                if (Time.fixedTime - lastF12Time[3] < 1F) return;
+                if (Time.fixedTime - lastF12Time[3] < 1F) { GUILayout.EndHorizontal(); GUILayout.EndArea(); guiStyle.fontSize = save_fontsize; return; }
                 lastF12Time[3] = Time.fixedTime;
 
                 int OriginOccupationID = Global.CalcOriginalOccupationID(Global.Data.roleData.Occupation);
@@ -919,7 +920,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                 // The drop button decides on chongsheng from the single-item ID field, but the
                 // drop itself uses PackedGoodsID. The two fields only agree when they were filled
                 // from the same search result.
-                if (ConfigGoods.GoodsXmlNodeDict[Convert.ToInt32(TestGUIData.GoodsID)].Categoriy >= 30 && ConfigGoods.GoodsXmlNodeDict[Convert.ToInt32(TestGUIData.GoodsID)].Categoriy <= 38)
+                if (ConfigGoods.GoodsXmlNodeDict.Get(LibExt.SafeToInt32(TestGUIData.GoodsID, 0), null)?.Categoriy >= 30 && ConfigGoods.GoodsXmlNodeDict[Convert.ToInt32(TestGUIData.GoodsID)].Categoriy <= 38)
                 {
                     sever = chongsheng(ConfigGoods.GoodsXmlNodeDict[Convert.ToInt32(TestGUIData.GoodsID)].Categoriy, TestGUIData.GoodsExcelence);
                 }
@@ -2134,7 +2135,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                 // The name search on tab 14 only looks at names from index 4 onward. For a match
                 // at i, pname becomes i-4 and the grid scrolls by one column width for each
                 // column. When several names match, the last one wins.
-                if (propertyName.Length < 5) return;
+                if (propertyName.Length < 5) { GUILayout.EndHorizontal(); GUILayout.EndArea(); guiStyle.fontSize = save_fontsize; return; }
                 for (i = 4; i < propertyName.Length; i++)
                 {
                     if (propertyName[i].IndexOf(TestGUIData.pname) != -1)
@@ -2149,7 +2150,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             }
             if (GUILayout.Button("search for(ID)", GUILayout.MaxWidth(Screen.width / 100 * 10)))
             {
-                if (propertyName.Length < 5) return;
+                if (propertyName.Length < 5) { GUILayout.EndHorizontal(); GUILayout.EndArea(); guiStyle.fontSize = save_fontsize; return; }
                 // The ID search scrolls to pname columns, where each column is maxW/4+10 wide.
                 // Text that is not a number is passed to toint32 like any other value.
                 if (toint32(TestGUIData.pname) < propertyName.Length)
@@ -2249,7 +2250,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             if (GUILayout.Button("Role search (name)", GUILayout.MaxWidth(maxW * 2 / 3 - 50)))
             {
                 int i = 0;
-                if (propertyName.Length < 5) return;
+                if (propertyName.Length < 5) { GUILayout.EndHorizontal(); GUILayout.EndArea(); guiStyle.fontSize = save_fontsize; return; }
                 // Unlike tab 14, this search starts at index 0. A match among the first 4 entries
                 // makes pname negative.
                 for (i = 0; i < propertyName.Length; i++)
@@ -2266,7 +2267,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             }
             if (GUILayout.Button("Search (ID)", GUILayout.MaxWidth(maxW * 2 / 3 - 50)))
             {
-                if (propertyName.Length < 5) return;
+                if (propertyName.Length < 5) { GUILayout.EndHorizontal(); GUILayout.EndArea(); guiStyle.fontSize = save_fontsize; return; }
                 scrollPosition.y = (Screen.height / 100 * 20) + Screen.height / 100 * 5 * (toint32(TestGUIData.pname) - 2) + 2 * toint32(TestGUIData.pname);
             }
             TestGUIData.pname = GUILayout.TextField(TestGUIData.pname, 20, GUILayout.MaxWidth(maxW * 2 / 3 - 60));
@@ -2537,9 +2538,8 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                                 // Cells that start with '%' are placeholders for the role name and
                                 // get no text box. All other cells are editable, and what is typed
                                 // is written back into the row, so edits stay until the list is
-                                // rebuilt. An empty cell would throw when its first character is
-                                // read.
-                                if (row[i][0] != '%')
+                                // rebuilt.
+                                if (!row[i].StartsWith('%'))
                                     row[i] = GUILayout.TextField(Global.GetLang(row[i]), 11);
                             }
                             if (isButtonDown)
@@ -2549,7 +2549,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                                 object[] prefixArgs = new object[row.Length - 2];
                                 for (int k = 2; k < row.Length; k++)
                                 {
-                                    if (row[k][0] == '%')
+                                    if (row[k].StartsWith('%'))
                                         prefixArgs[k - 2] = GetFormatRoleName(Global.Data.roleData);
                                     else
                                         prefixArgs[k - 2] = row[k];
@@ -2606,7 +2606,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             if (TestGUIData.ServerCommandResultList.Count > 0)
             {
                 // When there are five or more results, the newest five are shown newest first.
-                // Older entries are removed as the text is built, which keeps the list at about
+                // Older entries are removed once the text is built, which keeps the list at about
                 // five.
                 if (TestGUIData.ServerCommandResultList.Count >= 5)
                 {
@@ -2614,12 +2614,10 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                     {
                         txt += TestGUIData.ServerCommandResultList[i].Cmd + "\r\n";
                         txt += TestGUIData.ServerCommandResultList[i].ResultString + "\r\n";
-                        // Removal runs inside the outer loop, so the list shrinks while it is
-                        // being indexed from the end.
-                        for (int j = 0; j < TestGUIData.ServerCommandResultList.Count - 5; j++)
-                        {
-                            TestGUIData.ServerCommandResultList.Remove(TestGUIData.ServerCommandResultList[j]);
-                        }
+                    }
+                    for (int j = 0; j < TestGUIData.ServerCommandResultList.Count - 5; j++)
+                    {
+                        TestGUIData.ServerCommandResultList.Remove(TestGUIData.ServerCommandResultList[j]);
                     }
                 }
                 else

@@ -147,6 +147,7 @@ namespace Tests
             using (Harness h = new Harness())
             {
                 h.Menu("发送技能10秒每秒10次");
+                h.Click("Send skills 10 times a second for 10 seconds");
                 FrameRunner.PressKey(KeyCode.F3);
                 h.RunUntil(() => h.ServerLines.Contains("10001:9000"));
                 Assert.Equal(Enumerable.Range(0, 10).Select(i => "10001:" + i * 1000),
@@ -154,9 +155,13 @@ namespace Tests
                 Assert.True(Time.time >= 9f);
 
                 h.Menu("断线重连\n一键回收包裹物品");
+                h.Click("Broken line reconnection");
+                h.Click("One-click recycling of package items");
                 FrameRunner.PressKey(KeyCode.F3);
                 h.RunUntil(() => Regex.Matches(h.ServerLines, "login tester").Count >= 2);
                 h.WaitServer("packet 350 (5 bytes): 10001");
+                FrameRunner.RunFrames(20);
+                Assert.Equal(2, Regex.Matches(h.ServerLines, "login tester").Count);
             }
         }
 

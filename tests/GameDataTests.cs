@@ -98,6 +98,9 @@ namespace Tests
                 FrameRunner.RunFrame();
                 h.Click("article");
                 h.WaitServer("GM -addid Tester 2001 1 0 0 0 0 7");
+                h.Type(id, "");
+                h.Click("article");
+                h.WaitServer("GM -addid Tester 0 1 0 0 0 0 7");
             }
         }
 
@@ -148,6 +151,7 @@ namespace Tests
             {
                 h.Open();
                 FrameRunner.PressKey(KeyCode.F1);
+                h.Type(h.FieldAfter("grade"), "");
                 h.Type(h.FieldAfter("grade"), "70");
                 h.Click("grade");
                 h.WaitServer("GM -setlev Tester 70 0 0");

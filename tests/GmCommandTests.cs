@@ -47,6 +47,13 @@ namespace Tests
                 }
                 h.RunUntil(() => TestGUIData.ServerCommandResultList.Count == 5 && TestGUIData.ServerCommandResultList[4].Cmd == "-n 7");
                 h.RunUntil(() => FrameRunner.LastFrame.Any(c => c.Text == "-n 7\r\nOK\r\n-n 6\r\nOK\r\n-n 5\r\nOK\r\n-n 4\r\nOK\r\n-n 3\r\nOK\r\n"));
+                FrameRunner.PressKey(KeyCode.F3);
+                FrameRunner.PressKey(KeyCode.F12);
+                h.RunUntil(() => TestGUIData.ServerCommandResultList.Count >= 8);
+                FrameRunner.PressKey(KeyCode.Menu, 0.6f);
+                for (int i = 0; i < 3; i++)
+                    FrameRunner.PressKey(KeyCode.F1);
+                Assert.DoesNotContain("Exception", h.DebugLines);
             }
         }
 

@@ -23,6 +23,7 @@ namespace Tests
             using (Harness h = new Harness())
             {
                 h.Menu("血色城堡奖励\n恶魔广场奖励\n新装备提示\n新成就提示\nUI-显示主角\n临时技能列表\n定时消息框\n副本奖励窗口\n天使神殿奖励\n新任务\n伤害数字\n设置活动次数");
+                h.Click("Damage number");
                 foreach (string line in new[] { "[Blood castle award] shows [experience, 200]", "[Demon square award] shows [experience, 200]",
                     "[New equipment tip] shows [count, 4]", "[New achievement tip] shows [count, 4]", "[Panel 503] shows [leader, Tester, [0, 100, 0, -60, 600, 0, 1, 1, 1200, 1300]]",
                     "[Temporary skill list] shows", "[Timed message box] shows [Activity Greek Wolf Soul City Finish!", "[Panel 546] shows [0, 4, key1]",
@@ -57,7 +58,8 @@ namespace Tests
             using (Harness h = new Harness())
             {
                 h.Menu("刷掉落物品\n刷任务物品\n激活剧情\n激活引导\n自动跑主线任务");
-                FrameRunner.RunFrame();
+                h.Click("Brush dropped items");
+                h.Click("Brush task items");
                 Assert.True(SystemHelpPart.FallGoods.All(g => System.Math.Abs(g.Value.X - 3000) <= 100 && ConfigGoods.GoodsXmlNodeDict.ContainsKey(g.Key)));
                 Assert.Contains(SystemHelpPart.FallGoods, g => ConfigGoods.GoodsXmlNodeDict[g.Key].Categoriy >= 50);
                 Assert.Equal(1, PlotGUIManager.Instance.PlayingID);
@@ -79,7 +81,7 @@ namespace Tests
                 Assert.Contains("Error: 3000#Swift Horse#Green#1#-1", h.DebugLines);
                 h.Type(h.FieldAfter("Search for item name"), "Sword");
                 h.Click("Search for item name");
-                Assert.Contains("1000,1003,    2    ", h.DebugLines);
+                Assert.Contains("1000,1003    2    ", h.DebugLines);
                 h.Click("Log switch");
                 new Texture2D(1024, 1024);
                 h.Click("Display memory");
@@ -108,8 +110,10 @@ namespace Tests
             using (Harness h = new Harness())
             {
                 h.Menu("同屏-克隆主角");
+                h.Click("Clone the leader");
+                FrameRunner.RunFrames(3);
                 GameObject[] clones = Resources.FindObjectsOfTypeAll<GameObject>().Where(g => g.name.Length > 0 && g.name.All(char.IsDigit)).ToArray();
-                Assert.NotEmpty(clones);
+                Assert.Single(clones);
                 Assert.All(clones, c => Assert.Equal(270f, c.transform.eulerAngles.y));
                 Assert.All(clones, c => Assert.InRange(c.transform.position.x, 64f, 128f));
                 Assert.Contains("facing 270 wears [1000]", h.DebugLines);
@@ -123,10 +127,15 @@ namespace Tests
             {
                 TestGUIData.NPCID = "202";
                 h.Menu("根据配表添加其他角色");
+                h.Click("Add roles from the config");
                 FrameRunner.RunFrames(3);
                 Assert.Contains("205 \n", h.DebugLines.Replace("\r", ""));
                 Assert.Equal(205, Global.Data.GameScene.DictGSprite[205].ExtensionID);
                 Assert.Contains("NPC Gate Guard (205) made at", h.DebugLines);
+                Assert.Single(Global.Data.GameScene.DictGSprite);
+                TestGUIData.NPCID = "300";
+                h.Click("Add roles from the config");
+                Assert.DoesNotContain("Exception", h.DebugLines);
                 Assert.Single(Global.Data.GameScene.DictGSprite);
             }
         }
