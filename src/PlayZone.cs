@@ -725,8 +725,8 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             {
                 double endUpgradeExp = 0;
                 // If the target is not above the current level, the loop does not run and nothing
-                // is sent.
-                int endLevel = ConvertExt.SafeConvertToInt32(SetLevelLevel);
+                // is sent. A target past the last level of the table stops at that level.
+                int endLevel = Math.Min(ConvertExt.SafeConvertToInt32(SetLevelLevel), Global.Data.LevelUpExperienceList.Length - 1);
                 for (int i = Global.Data.roleData.Level; i < endLevel; ++i)
                 {
                     // Each level's requirement comes from LevelUpExperienceList. It is then

@@ -63,6 +63,10 @@ namespace Tests
                 long Scaled(int from, int to) => Enumerable.Range(from, to - from + 1).Sum(l => (long)(table[l] * 1.5));
                 Assert.True(Scaled(76, 76) < 1000000000 && Scaled(77, 77) > 1000000000);
                 Assert.Equal(new[] { Scaled(51, 77) - 1000, Scaled(78, 78), Scaled(79, 79), Scaled(80, 80) }.Select(v => v.ToString()), Sent(h, "-addexp Tester"));
+                h.Type(h.FieldAfter("upgrade"), "120");
+                h.Click("upgrade");
+                h.RunUntil(() => Sent(h, "-addexp Tester").Last() == Scaled(table.Length - 1, table.Length - 1).ToString());
+                Assert.DoesNotContain("Exception", h.DebugLines);
             }
         }
 

@@ -98,6 +98,8 @@ namespace Tests
                 File.Delete(MUDebug.LogFile);
                 h.Menu("场景特效");
                 Assert.Contains("Scene effects of map 1: 1", h.DebugLines);
+                FrameRunner.RunFrames(3);
+                Assert.Single(Resources.FindObjectsOfTypeAll<GameObject>(), g => g.name == "Scene/Effect_1(Clone)");
                 Global.Data.GameScene.mainPeople = null;
                 FrameRunner.RunFrame();
                 Assert.Contains("[ ERROR ] LuaCode->System.NullReferenceException", File.ReadAllText(MUDebug.LogFile));

@@ -189,7 +189,10 @@ namespace SolraViaEngine.GameFramework.EffectModel
         {
             string path = AssetsPath.GetResPath(AssetsPath.ASSET_TYPE_SCENE, "Effect_" + Global.Data.roleData.MapCode);
             if (op == GEffectConfig.EffectSceneOperator.CreateNew)
+            {
+                SceneEffects.ForEach(UnityEngine.Object.Destroy);
                 SceneEffects.Clear();
+            }
             GResMgr.Instance.getRes(path, typeof(GameObject), false, delegate (GameObject effect)
             {
                 GameObject made = UnityEngine.Object.Instantiate(effect);
