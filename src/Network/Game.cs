@@ -1,4 +1,4 @@
-// PlayZone.2.cs names the game instance by the last part of its namespace.
+// The named test actions (PlayZone.Actions.cs) name the game instance by the last part of its namespace.
 global using GameInstance = SolraViaEngine.GameEngine.Network.GameInstance;
 using System;
 using System.Collections.Generic;
