@@ -15,7 +15,7 @@ using Server.Tools;
 using Server.Protocol;
 using SolraViaEngine.GameEngine.Network.GameInstance;
 using SolraViaEngine.GameEngine.Common;
-using Mellalia.Xml;
+using System.Xml.Linq;
 using SolraViaEngine.GameEngine.Sprite;
 using SolraViaEngine.GameEngine.Sprite.Npc;
 using SolraViaEngine.Drawing;
