@@ -21,7 +21,7 @@ public partial class PlayZone
     private float ts_key_start;
     private float ts_key_hold;
 
-    private float curentFrameTime;
+    private float currentFrameTime;
     private float menuKeyDownTime;
     private bool showMenu;
     private bool lastShowMenu;
@@ -29,7 +29,7 @@ public partial class PlayZone
     private bool init;
     private int PanelIndex;
     /// <summary>Cooldown stamps of the shortcut keys and buttons, by slot.</summary>
-    private readonly float[] lastF12Time = new float[15];
+    private readonly float[] lastPressTime = new float[15];
     private float lastSpeedTime;
     /// <summary>The property names of Config/ExtPropIndexes.xml, read by F12.</summary>
     private string[] propertyName = new string[0];
@@ -37,7 +37,7 @@ public partial class PlayZone
 
     private string MonsterID = "", MonsterCount = "1";
     private string SetLevelLevel = "", SetLevelZhuanSheng = "0", SetLevelPoint = "0", SetToTaskID = "";
-    private string _ts_GoodsCount = "", AddExprString = "", SetCSLevel = "", SetCSZhuanSheng = "";
+    private string SetVipLevel = "", AddExprString = "", SetCSLevel = "", SetCSZhuanSheng = "";
     private string[] goodsIDList = new string[0];
     private string lastName = "", lastGName = "";
     private Vector2 scrollPosition, scrollPosition2, scrollPosition3;
@@ -55,7 +55,7 @@ public partial class PlayZone
 
     /// <summary>The GM menu lists of pages 1 and 2, from GameRes/GMMenu.txt.</summary>
     private List<List<string[]>> PanelItemlist = new List<List<string[]>>();
-    private List<Vector2> PanelPosionList = new List<Vector2>();
+    private List<Vector2> PanelPositionList = new List<Vector2>();
     private readonly Dictionary<string, Action<string[]>> ActionDict = new Dictionary<string, Action<string[]>>();
 
     private GameObject zuDangCube, viewRangeCube;
@@ -86,7 +86,7 @@ public partial class PlayZone
             else if (line.Trim().Length > 0 && !line.StartsWith("#") && PanelItemlist.Count > 0)
                 PanelItemlist[PanelItemlist.Count - 1].Add(line.Trim().Split(','));
         }
-        PanelPosionList = new List<Vector2>(new Vector2[PanelItemlist.Count]);
+        PanelPositionList = new List<Vector2>(new Vector2[PanelItemlist.Count]);
     }
 
     /// <summary>Opens the panel where PanelIndex stands; when open, goes to the next page.</summary>
@@ -102,8 +102,8 @@ public partial class PlayZone
     private void OnTestKey(KeyCode key)
     {
         int slot = key - KeyCode.F1 + 1;
-        if (Time.fixedTime - lastF12Time[slot] < 1F) return;
-        lastF12Time[slot] = Time.fixedTime;
+        if (Time.fixedTime - lastPressTime[slot] < 1F) return;
+        lastPressTime[slot] = Time.fixedTime;
         string role = GetFormatRoleName(Global.Data.roleData);
         switch (key)
         {

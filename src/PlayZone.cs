@@ -94,9 +94,9 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
         // This keeps a copy of the physics step length. It is only written here; it is not read
         // anywhere in this method.
-        if (curentFrameTime != Time.fixedDeltaTime)
+        if (currentFrameTime != Time.fixedDeltaTime)
         {
-            curentFrameTime = Time.fixedDeltaTime;
+            currentFrameTime = Time.fixedDeltaTime;
         }
         
         // This runs every frame, even while the menu is closed, so the two overlay toggles keep
@@ -205,12 +205,12 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             }
             else if (Input.GetKey(KeyCode.F9))
             {
-                // lastF12Time is a shared array of per-key cooldown stamps indexed by slot (10
+                // lastPressTime is a shared array of per-key cooldown stamps indexed by slot (10
                 // here for F9). Each slot must only be used by one key, otherwise the keys would
                 // throttle each other. At 0.3 seconds, holding F9 sends at most about three
                 // commands per second.
-                if (Time.fixedTime - lastF12Time[10] < 0.3F) return;
-                lastF12Time[10] = Time.fixedTime;
+                if (Time.fixedTime - lastPressTime[10] < 0.3F) return;
+                lastPressTime[10] = Time.fixedTime;
                 // The command targets the current role using the name format from
                 // GetFormatRoleName, the same format used by all the role-targeted commands in
                 // this panel.
@@ -244,8 +244,8 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             else if (Input.GetKey(KeyCode.F11))
             {
                 // Slot 11 of the cooldown array, with a 0.2-second gap.
-                if (Time.fixedTime - lastF12Time[11] < 0.2F) return;
-                lastF12Time[11] = Time.fixedTime;
+                if (Time.fixedTime - lastPressTime[11] < 0.2F) return;
+                lastPressTime[11] = Time.fixedTime;
                 string str = string.Format("-dacaiji ca");
                 SendGmMsg(str);
             }
@@ -253,8 +253,8 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             {
                 // F12 rereads the property table from the game resources at most once per second,
                 // then sends a zero test value for every property index.
-                if (Time.fixedTime - lastF12Time[12] < 1F) return;
-                lastF12Time[12] = Time.fixedTime;
+                if (Time.fixedTime - lastPressTime[12] < 1F) return;
+                lastPressTime[12] = Time.fixedTime;
 
                 //直接读取文本资源
                 var xml = Global.GetGameResXml("Config/ExtPropIndexes.xml");
@@ -291,8 +291,8 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                 // Slot 13 of the cooldown array. Keypad 0 sends a fixed value and does not change
                 // TestGUIData.speed, so a later Keypad 1 or 2 press continues from the stored
                 // step.
-                if (Time.fixedTime - lastF12Time[13] < 1F) return;
-                lastF12Time[13] = Time.fixedTime;
+                if (Time.fixedTime - lastPressTime[13] < 1F) return;
+                lastPressTime[13] = Time.fixedTime;
 
                 string str = string.Format("-testdata 0 2 2");
                 SendGmMsg(str);
@@ -333,8 +333,8 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             {
                 // Slot 14 of the cooldown array. Clearing the finish flag before showing the tip
                 // lets the screen-size dialog run again.
-                if (Time.fixedTime - lastF12Time[14] < 1F) return;
-                lastF12Time[14] = Time.fixedTime;
+                if (Time.fixedTime - lastPressTime[14] < 1F) return;
+                lastPressTime[14] = Time.fixedTime;
                 Global.Data.SysSetting.ScreenLockSizeWindowFinish = false;
                 MySettingLockScreenMessageBoxPart.ShowSettingScreenSizeTip();
             }
@@ -695,10 +695,10 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             {
                 string str = string.Format("-setviplev {0} {1}"
                 , GetFormatRoleName(Global.Data.roleData)
-                , _ts_GoodsCount);
+                , SetVipLevel);
                 SendGmMsg(str);
             }
-            _ts_GoodsCount = GUILayout.TextField(_ts_GoodsCount, 2);
+            SetVipLevel = GUILayout.TextField(SetVipLevel, 2);
             GUILayout.EndHorizontal();
             spacing(3);
             GUILayout.BeginHorizontal();
@@ -792,21 +792,21 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             GUILayout.BeginHorizontal();
             if (GUILayout.Button("article", GUILayout.MaxWidth(Screen.width / 100 * 10), GUILayout.MinWidth(Screen.width / 100 * 10)))
             {
-                string sever = null;
+                string excellence;
                 // Item categories 30 to 38 go through chongsheng to turn the excellence field into
                 // the value sent. Other categories, and an ID that is not a number or not in the
                 // goods table, send the field unchanged.
                 if (ConfigGoods.GoodsXmlNodeDict.Get(LibExt.SafeToInt32(TestGUIData.GoodsID, 0), null)?.Categoriy >= 30 && ConfigGoods.GoodsXmlNodeDict[Convert.ToInt32(TestGUIData.GoodsID)].Categoriy <= 38)
                 {
-                    sever = chongsheng(ConfigGoods.GoodsXmlNodeDict[Convert.ToInt32(TestGUIData.GoodsID)].Categoriy, TestGUIData.GoodsExcelence);
+                    excellence = chongsheng(ConfigGoods.GoodsXmlNodeDict[Convert.ToInt32(TestGUIData.GoodsID)].Categoriy, TestGUIData.GoodsExcelence);
                 }
                 else
                 {
-                    sever = TestGUIData.GoodsExcelence;
+                    excellence = TestGUIData.GoodsExcelence;
                 }
                 // Every numeric field passes through LibExt.SafeToInt32 with a fallback of 0, so a
                 // blank count, binding or level is sent as 0.
-                GMGetGoodsByID(LibExt.SafeToInt32(TestGUIData.GoodsID, 0), LibExt.SafeToInt32(TestGUIData.GoodsCount, 0), LibExt.SafeToInt32(TestGUIData.GoodsBind, 0), LibExt.SafeToInt32(TestGUIData.GoodsLevel, 0), LibExt.SafeToInt32(TestGUIData.GoodsAppLev, 0), LibExt.SafeToInt32(TestGUIData.GoodsLuck, 0), LibExt.SafeToInt32(sever, 0));
+                GMGetGoodsByID(LibExt.SafeToInt32(TestGUIData.GoodsID, 0), LibExt.SafeToInt32(TestGUIData.GoodsCount, 0), LibExt.SafeToInt32(TestGUIData.GoodsBind, 0), LibExt.SafeToInt32(TestGUIData.GoodsLevel, 0), LibExt.SafeToInt32(TestGUIData.GoodsAppLev, 0), LibExt.SafeToInt32(TestGUIData.GoodsLuck, 0), LibExt.SafeToInt32(excellence, 0));
             }
             TestGUIData.GoodsID = GUILayout.TextField(TestGUIData.GoodsID, GUILayout.MaxWidth(Screen.width / 100 * 8), GUILayout.MinWidth(Screen.width / 100 * 8));
             TestGUIData.GoodsCount = GUILayout.TextField(TestGUIData.GoodsCount, GUILayout.MaxWidth(Screen.width / 100 * 6), GUILayout.MinWidth(Screen.width / 100 * 6));
@@ -839,8 +839,8 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             if (GUILayout.Button("Suit", GUILayout.MaxWidth(Screen.width / 100 * 10), GUILayout.MinWidth(Screen.width / 100 * 10)))
             {
                 off();
-                if (Time.fixedTime - lastF12Time[3] < 1F) { GUILayout.EndHorizontal(); GUILayout.EndArea(); guiStyle.fontSize = save_fontsize; return; }
-                lastF12Time[3] = Time.fixedTime;
+                if (Time.fixedTime - lastPressTime[3] < 1F) { GUILayout.EndHorizontal(); GUILayout.EndArea(); guiStyle.fontSize = save_fontsize; return; }
+                lastPressTime[3] = Time.fixedTime;
 
                 int OriginOccupationID = Global.CalcOriginalOccupationID(Global.Data.roleData.Occupation);
                 // pojiaid and shoesid are filled for each base class but are not read afterwards.
@@ -873,9 +873,8 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                         // suit with many pieces sends many commands in a single click.
                         if (g.SuitID == LibExt.SafeToInt32(TestGUIData.SuitID, 0) - 100 && g.RebornEquip == 1 && g.Categoriy >= 30 && g.Categoriy <= 38)
                         {
-                            string sever = null;
-                            sever = chongsheng(g.Categoriy, TestGUIData.GoodsExcelence);
-                            SendGmMsg(string.Format("-addid {0} {1} 1 0 {2} {3} 0 {4}", GetFormatRoleName(Global.Data.roleData), g.ID, TestGUIData.GoodsLevel, TestGUIData.GoodsAppLev, sever));
+                            string excellence = chongsheng(g.Categoriy, TestGUIData.GoodsExcelence);
+                            SendGmMsg(string.Format("-addid {0} {1} 1 0 {2} {3} 0 {4}", GetFormatRoleName(Global.Data.roleData), g.ID, TestGUIData.GoodsLevel, TestGUIData.GoodsAppLev, excellence));
                         }
                     }
                 }
@@ -916,21 +915,21 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             GUILayout.BeginHorizontal();
             if (GUILayout.Button("Drop", GUILayout.MaxWidth(Screen.width / 100 * 10), GUILayout.MinWidth(Screen.width / 100 * 10)))
             {
-                string sever = null;
+                string excellence;
                 // The drop button decides on chongsheng from the single-item ID field, but the
                 // drop itself uses PackedGoodsID. The two fields only agree when they were filled
                 // from the same search result.
                 if (ConfigGoods.GoodsXmlNodeDict.Get(LibExt.SafeToInt32(TestGUIData.GoodsID, 0), null)?.Categoriy >= 30 && ConfigGoods.GoodsXmlNodeDict[Convert.ToInt32(TestGUIData.GoodsID)].Categoriy <= 38)
                 {
-                    sever = chongsheng(ConfigGoods.GoodsXmlNodeDict[Convert.ToInt32(TestGUIData.GoodsID)].Categoriy, TestGUIData.GoodsExcelence);
+                    excellence = chongsheng(ConfigGoods.GoodsXmlNodeDict[Convert.ToInt32(TestGUIData.GoodsID)].Categoriy, TestGUIData.GoodsExcelence);
                 }
                 else
                 {
-                    sever = TestGUIData.GoodsExcelence;
+                    excellence = TestGUIData.GoodsExcelence;
                 }
                 // Count, level, add-level and luck come from the Packed* fields. None of these
                 // have text boxes on this tab, so their values come only from TestGUIData.
-                GMGetPackedGoodsByIDs(TestGUIData.PackedGoodsID, LibExt.SafeToInt32(TestGUIData.PackedGoodsCount, 0), LibExt.SafeToInt32(TestGUIData.PackedGoodsLevel, 0), LibExt.SafeToInt32(TestGUIData.PackedGoodsAppLev, 0), LibExt.SafeToInt32(TestGUIData.PackedGoodsLuck, 0), LibExt.SafeToInt32(sever, 0), LibExt.SafeToInt32(TestGUIData.PackedGoodsOffset_X, 0), LibExt.SafeToInt32(TestGUIData.PackedGoodsOffset_Y, 0));
+                GMGetPackedGoodsByIDs(TestGUIData.PackedGoodsID, LibExt.SafeToInt32(TestGUIData.PackedGoodsCount, 0), LibExt.SafeToInt32(TestGUIData.PackedGoodsLevel, 0), LibExt.SafeToInt32(TestGUIData.PackedGoodsAppLev, 0), LibExt.SafeToInt32(TestGUIData.PackedGoodsLuck, 0), LibExt.SafeToInt32(excellence, 0), LibExt.SafeToInt32(TestGUIData.PackedGoodsOffset_X, 0), LibExt.SafeToInt32(TestGUIData.PackedGoodsOffset_Y, 0));
             }
             TestGUIData.PackedGoodsOffset_X = GUILayout.TextField(TestGUIData.PackedGoodsOffset_X, GUILayout.MaxWidth(Screen.width / 100 * 10), GUILayout.MinWidth(Screen.width / 100 * 10));
             TestGUIData.PackedGoodsOffset_Y = GUILayout.TextField(TestGUIData.PackedGoodsOffset_Y, GUILayout.MaxWidth(Screen.width / 100 * 10), GUILayout.MinWidth(Screen.width / 100 * 10));
@@ -1696,12 +1695,12 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                 GUILayout.Label("");
                 GUILayout.BeginHorizontal();
                 // "Receiving agreement" passes a message straight to the local network handler, as
-                // though it had arrived from the server. The command ID comes from val5 and the
-                // fields come from val6, split on commas.
+                // though it had arrived from the server. The command ID comes from receiveCmd and
+                // the fields come from receiveFields, split on commas.
                 if (GUILayout.Button("Receiving agreement"))
                 {
                     //接协议
-                    string str = TestGUIData.val6;
+                    string str = TestGUIData.receiveFields;
                     string[] allargs = str.Split(',');
                     for (int j = 0; j < allargs.Length; j++)
                     {
@@ -1711,13 +1710,13 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                         if (allargs[j].Equals(" "))
                             allargs[j] = string.Empty;
                     }
-                    MUSocketConnectEventArgs ts_mu = new MUSocketConnectEventArgs();
-                    ts_mu.CmdID = toint32(TestGUIData.val5);
-                    ts_mu.fields = allargs;
-                    GlobalPlayZone.ProcessNetCommand(ts_mu);
+                    MUSocketConnectEventArgs packet = new MUSocketConnectEventArgs();
+                    packet.CmdID = toint32(TestGUIData.receiveCmd);
+                    packet.fields = allargs;
+                    GlobalPlayZone.ProcessNetCommand(packet);
                 }
-                TestGUIData.val5 = GUILayout.TextField(TestGUIData.val5, 20);
-                TestGUIData.val6 = GUILayout.TextField(TestGUIData.val6, 200);
+                TestGUIData.receiveCmd = GUILayout.TextField(TestGUIData.receiveCmd, 20);
+                TestGUIData.receiveFields = GUILayout.TextField(TestGUIData.receiveFields, 200);
                 GUILayout.EndHorizontal();
                 GUILayout.Label("");
                 GUILayout.BeginHorizontal();
@@ -2509,9 +2508,9 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                     List<string[]> plist = PanelItemlist[poi];
                     GUILayout.BeginArea(new Rect(scrollWidth + pi * spaceW, initMenuPos,
                         maxW, maxH));
-                    // PanelPosionList must have an entry for each list index, because the scroll
+                    // PanelPositionList must have an entry for each list index, because the scroll
                     // position is read and written through it.
-                    PanelPosionList[poi] = GUILayout.BeginScrollView(PanelPosionList[poi]);
+                    PanelPositionList[poi] = GUILayout.BeginScrollView(PanelPositionList[poi]);
                     for (int j = 0; j < plist.Count; j++)
                     {
                         string[] row = plist[j];

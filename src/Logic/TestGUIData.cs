@@ -38,7 +38,7 @@ namespace SolraViaEngine.GameEngine.Logic
             pkking = "", SetBangLevel = "", JTTaskID = "", JTTaskJF = "", luolan = "", citybh = "", lingdi = "", lingdioff = "";
 
         // Tab 13: protocol tools and times
-        public static string val5 = "", val6 = "", cmd = "", strcmd = "", nameSpace = "", typeName = "";
+        public static string receiveCmd = "", receiveFields = "", cmd = "", strcmd = "", nameSpace = "", typeName = "";
         public static Type type;
         public static object obj;
         public static FieldInfo[] fields;
