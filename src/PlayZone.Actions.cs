@@ -144,10 +144,10 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             if (GUILayout.Button("Display memory"))
             {
 
-                UnityEngine.Object[] matArr2 = Resources.FindObjectsOfTypeAll(typeof(Texture));
+                UnityEngine.Object[] textures = Resources.FindObjectsOfTypeAll(typeof(Texture));
                 double totaltexturememory = 0;
                 int oneMemorySize;
-                foreach (UnityEngine.Texture t in matArr2)
+                foreach (UnityEngine.Texture t in textures)
                 {
                     oneMemorySize = Profiler.GetRuntimeMemorySize(t);
                     totaltexturememory += oneMemorySize;
@@ -158,30 +158,30 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                         MUDebug.Log(new string[] { "Texture object " + t.name + " using: " + oneMemorySize / 1024 / 1024 + "M" });
                 }
                 MUDebug.Log(new string[] { "TotalTextureSize:" + (totaltexturememory / 1024d / 1024d) });
-                UnityEngine.Object[] matArr3 = Resources.FindObjectsOfTypeAll<UnityEngine.Mesh>();
+                UnityEngine.Object[] meshes = Resources.FindObjectsOfTypeAll<UnityEngine.Mesh>();
                 double totalmeshmemory = 0;
-                foreach (UnityEngine.Mesh m in matArr3)
+                foreach (UnityEngine.Mesh m in meshes)
                 {
                     totalmeshmemory += Profiler.GetRuntimeMemorySize(m);
                 }
                 MUDebug.Log(new string[] { "totalMeshSize:" + (totalmeshmemory / 1024d / 1024d) });
-                UnityEngine.Object[] matArr4 = Resources.FindObjectsOfTypeAll<UnityEngine.AudioClip>();
+                UnityEngine.Object[] clips = Resources.FindObjectsOfTypeAll<UnityEngine.AudioClip>();
                 double totalaudiomemory = 0;
-                foreach (UnityEngine.AudioClip a in matArr4)
+                foreach (UnityEngine.AudioClip a in clips)
                 {
                     totalaudiomemory += Profiler.GetRuntimeMemorySize(a);
                 }
                 MUDebug.Log(new string[] { "totalAudioSize:" + (totalaudiomemory / 1024d / 1024d) });
-                UnityEngine.Object[] matArr5 = Resources.FindObjectsOfTypeAll<UnityEngine.Animation>();
-                double totalaniemmeory = 0;
-                foreach (UnityEngine.Animation an in matArr5)
+                UnityEngine.Object[] animations = Resources.FindObjectsOfTypeAll<UnityEngine.Animation>();
+                double totalanimationmemory = 0;
+                foreach (UnityEngine.Animation an in animations)
                 {
-                    totalaniemmeory += Profiler.GetRuntimeMemorySize(an);
+                    totalanimationmemory += Profiler.GetRuntimeMemorySize(an);
                 }
-                MUDebug.Log(new string[] { "totalAnimationsSize:" + (totalaniemmeory / 1024d / 1024d) });
-                UnityEngine.Object[] matArr6 = Resources.FindObjectsOfTypeAll<UnityEngine.Material>();
+                MUDebug.Log(new string[] { "totalAnimationsSize:" + (totalanimationmemory / 1024d / 1024d) });
+                UnityEngine.Object[] materials = Resources.FindObjectsOfTypeAll<UnityEngine.Material>();
                 double totalmaterialmemory = 0;
-                foreach (UnityEngine.Material ma in matArr6)
+                foreach (UnityEngine.Material ma in materials)
                 {
                     totalmaterialmemory += Profiler.GetRuntimeMemorySize(ma);
                 }
@@ -275,13 +275,13 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
         {
             if (GUILayout.Button("Clone the leader"))
             {
-                GSprite monster = Global.FindSprite("Leader");
+                GSprite leader = Global.FindSprite("Leader");
 
                 // The resource arrives in a callback, so the leader sprite is captured beforehand and
                 // used later inside it.
                 GResMgr.Instance.getRes(AssetsPath.GetResPath(0, ""), typeof(UnityEngine.GameObject), false, delegate (GameObject obj)
                 {
-                    GameObject Monster = GameObject.Instantiate(obj);
+                    GameObject clone = GameObject.Instantiate(obj);
 
                     // The seed is the current tick count cast to int. Two clicks within the same tick
                     // would place clones at the same spot.
@@ -289,11 +289,11 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
                     // Random.Next has an exclusive upper bound, so both grid coordinates fall in
                     // 100..199.
-                    Monster.transform.position = MapUtils.GetTerrainPoint(GameManager.MapMgr.ActiveTerrain, r.Next(100, 200), r.Next(100, 200));
-                    Monster.GetComponent<Animation>().playOnSynWithFixUpdate(GameAnimationNames.STAND);
+                    clone.transform.position = MapUtils.GetTerrainPoint(GameManager.MapMgr.ActiveTerrain, r.Next(100, 200), r.Next(100, 200));
+                    clone.GetComponent<Animation>().playOnSynWithFixUpdate(GameAnimationNames.STAND);
                     // Adding 180 degrees to the leader's eight-way direction turns the clone to face
                     // the opposite way.
-                    Monster.transform.eulerAngles = new Vector3(0.0f, RoleDirction.DIR8_DEGREE[monster.Direction] + 180.0f, 0.0f);
+                    clone.transform.eulerAngles = new Vector3(0.0f, RoleDirction.DIR8_DEGREE[leader.Direction] + 180.0f, 0.0f);
 
                     fashionOpt option = new fashionOpt();
                     // Because of the break, only the first role in dicRoles dresses the clone.
@@ -305,10 +305,10 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                         vo.RoleID = item.userDBId;
                         vo.ConvertGoodsDictFromOtherAttributes(item.userData.dicOtherAttributeData);
                         List<int> fashions;
-                        ChangeUI.CalculateFashion(gameObject: Monster, isLeader: false, showHelm: false, showweapon: true, showSuit: true, showFace: true, showWing: false,
+                        ChangeUI.CalculateFashion(gameObject: clone, isLeader: false, showHelm: false, showweapon: true, showSuit: true, showFace: true, showWing: false,
                            fender: null, attr: item.userData.dicOtherAttributeData, fashions: out fashions);
-                        Monster.name = UnityEngine.Random.Range(0, 1000).ToString();
-                        item.asset.PartLODrule(Monster, fashions, option.FixStatus(0, true, false, true, option.onFace, option.onWing, 1), true);
+                        clone.name = UnityEngine.Random.Range(0, 1000).ToString();
+                        item.asset.PartLODrule(clone, fashions, option.FixStatus(0, true, false, true, option.onFace, option.onWing, 1), true);
                         break;
                     }
                 });
@@ -323,7 +323,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             {
                 string NPCIDStr = _CalNPCIDS(GSpriteTypes.NPC);
 
-                GSprite monster = Global.FindSprite("Leader");
+                GSprite leader = Global.FindSprite("Leader");
 
 
                 GResMgr.Instance.getRes(AssetsPath.GetResPath(0, ""), typeof(UnityEngine.GameObject), false, delegate (GameObject obj)
@@ -336,16 +336,16 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
                     System.Random r = new System.Random((int)System.DateTime.Now.Ticks);
 
-                    GameObject Monster;
+                    GameObject model;
 
                     foreach (string id in idList)
                     {
-                        Monster = GameObject.Instantiate(obj);
+                        model = GameObject.Instantiate(obj);
                         Debug.Log("NPCIDStr" + id);
                         GSprite sprite = SpriteCreator.CreateNPC(Global.Data.GameScene as ClientModel.GameSceneModel,
                         int.Parse(id), Global.CoordMgr.GetClientMouse(), r, r.Next(300, 400)) as GSprite;
 
-                        Monster.transform.eulerAngles = new Vector3(0.0f, RoleDirction.DIR8_DEGREE[monster.Direction] + 180.0f, 0.0f);
+                        model.transform.eulerAngles = new Vector3(0.0f, RoleDirction.DIR8_DEGREE[leader.Direction] + 180.0f, 0.0f);
 
                         fashionOpt option = new fashionOpt();
                         DGOneUser item = (Global.Data.GameScene as MapCopyGame).dicRoles.Values.First();
@@ -356,13 +356,13 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                         vo.ConvertGoodsDictFromOtherAttributes(item.userData.dicOtherAttributeData);
                         sprite.name = UnityEngine.Random.Range(0, 1000).ToString();
 
-                        Monster.transform.position = sprite.FootPoint;
+                        model.transform.position = sprite.FootPoint;
 
                         // The attack animation is started before the stand animation is slowed to 0.1
                         // and played, so stand is the state the model is left in.
-                        Monster.GetComponent<Animation>().playOnSynWithFixUpdate(RoleAnimationConfig.Instance().AttackAnimationName(ConfigRoles.GetJobAttackType(LibExt.SafeToInt32(vo.Occupation))));
-                        Monster.GetComponent<Animation>()[GameAnimationNames.STAND].speed = 0.1f;
-                        Monster.GetComponent<Animation>().playOnSynWithFixUpdate(GameAnimationNames.STAND);
+                        model.GetComponent<Animation>().playOnSynWithFixUpdate(RoleAnimationConfig.Instance().AttackAnimationName(ConfigRoles.GetJobAttackType(LibExt.SafeToInt32(vo.Occupation))));
+                        model.GetComponent<Animation>()[GameAnimationNames.STAND].speed = 0.1f;
+                        model.GetComponent<Animation>().playOnSynWithFixUpdate(GameAnimationNames.STAND);
 
                         // The check avoids a duplicate-key exception when the same object ID is
                         // spawned again.
@@ -379,17 +379,17 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
         // from 992 to 1004, which is 13 IDs.
         ActionDict["添加13套各角色套装"] = (s) =>
         {
-            GSprite monster = Global.FindSprite("Leader");
+            GSprite leader = Global.FindSprite("Leader");
 
-            List<int> counter = new List<int>();
+            List<int> occupations = new List<int>();
 
-            counter.Add(1001);
-            counter.Add(2001);
-            counter.Add(3001);
+            occupations.Add(1001);
+            occupations.Add(2001);
+            occupations.Add(3001);
 
             foreach(var i in (Global.Data.GameScene as MapCopyGame).dicRoles.Values)
             {
-                if(counter.Contains(i.userData.intData[LuaInterface.RoleDataUpdates.OCCUPATION]))
+                if(occupations.Contains(i.userData.intData[LuaInterface.RoleDataUpdates.OCCUPATION]))
                 {
                     fashionOpt option = new fashionOpt();
 
@@ -427,8 +427,8 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                             if (!shouldreduce)
                                 shouldreduce = true;
 
-                            monster.NoneFightReduceCooling(o);
-                            monster.NoneFightReduceCoolingRefershTime = System.DateTime.Now;
+                            leader.NoneFightReduceCooling(o);
+                            leader.NoneFightReduceCoolingRefershTime = System.DateTime.Now;
 
                             // goodsid ends up as a comma list with a trailing comma, for example
                             // "992,993,994,".
@@ -453,7 +453,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                     // role have been applied.
                     if(shouldreduce)
                     {
-                        monster.SynCoolingEndTime();
+                        leader.SynCoolingEndTime();
                     }
                 }
             }
