@@ -94,7 +94,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
         ActionDict["UI-显示主角"] = (s) =>
         {
-            Global.GGlobal.uiManager.GetPanel(503).ShowCharacterPanel(new object[] { 0, 100, 0, -60f, (int)600.0f, 0, 1, 1, 1200, 1300 });
+            Global.GGlobal.uiManager.GetPanel(503).ShowCharacterPanel(new object[] { 0, 100, 0, -60f, 600, 0, 1, 1, 1200, 1300 });
         };
         ActionDict["临时技能列表"] = (s)=>{
             GGlobal.Mainscreen.tequan.ShowTuJiList();
@@ -205,7 +205,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
         };
         ActionDict["任务窗口"] = (s) =>
         {
-            UnityEngine.Debug.Log("" + string.Join(",", new string[] { Global.GetLang("Task Title One"), Global.GetLang("TaskDesc1"), "2|100|0|0|0|0", Global.GetLang("Collection (XX/XX)"), "KillMonster", '|'.ToString(), Global.GetLang("AcceptContent*10"), Global.GetLang("CommitedContent"), Global.GetLang("viewtask.Taskdesc1")}));
+            UnityEngine.Debug.Log(string.Join(",", new string[] { Global.GetLang("Task Title One"), Global.GetLang("TaskDesc1"), "2|100|0|0|0|0", Global.GetLang("Collection (XX/XX)"), "KillMonster", "|", Global.GetLang("AcceptContent*10"), Global.GetLang("CommitedContent"), Global.GetLang("viewtask.Taskdesc1")}));
 
         };
 
@@ -301,9 +301,6 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                     {
                         option.Set(item);
 
-                        RoleVO vo = new RoleVO();
-                        vo.RoleID = item.userDBId;
-                        vo.ConvertGoodsDictFromOtherAttributes(item.userData.dicOtherAttributeData);
                         List<int> fashions;
                         ChangeUI.CalculateFashion(gameObject: clone, isLeader: false, showHelm: false, showweapon: true, showSuit: true, showFace: true, showWing: false,
                            fender: null, attr: item.userData.dicOtherAttributeData, fashions: out fashions);
@@ -328,7 +325,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
                 GResMgr.Instance.getRes(AssetsPath.GetResPath(0, ""), typeof(UnityEngine.GameObject), false, delegate (GameObject obj)
                 {
-                    Debug.Log("" + NPCIDStr);
+                    Debug.Log(NPCIDStr);
                     // _CalNPCIDS ends with a trailing space, and is empty when no NPC is configured
                     // from the typed ID on, so empty entries are dropped. The break at the end of the
                     // loop means only the first ID is ever spawned.
@@ -342,14 +339,12 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                     {
                         model = GameObject.Instantiate(obj);
                         Debug.Log("NPCIDStr" + id);
-                        GSprite sprite = SpriteCreator.CreateNPC(Global.Data.GameScene as ClientModel.GameSceneModel,
+                        GSprite sprite = SpriteCreator.CreateNPC(Global.Data.GameScene,
                         int.Parse(id), Global.CoordMgr.GetClientMouse(), r, r.Next(300, 400)) as GSprite;
 
                         model.transform.eulerAngles = new Vector3(0.0f, RoleDirction.DIR8_DEGREE[leader.Direction] + 180.0f, 0.0f);
 
-                        fashionOpt option = new fashionOpt();
                         DGOneUser item = (Global.Data.GameScene as MapCopyGame).dicRoles.Values.First();
-                        option.Set(item);
 
                         RoleVO vo = new RoleVO();
                         vo.RoleID = item.userDBId;
@@ -366,8 +361,8 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
 
                         // The check avoids a duplicate-key exception when the same object ID is
                         // spawned again.
-                        if (!(Global.Data.GameScene as ClientModel.GameSceneModel).DictGSprite.ContainsKey((ushort)sprite.objID))
-                            (Global.Data.GameScene as ClientModel.GameSceneModel).DictGSprite.Add((ushort)sprite.objID, sprite);
+                        if (!Global.Data.GameScene.DictGSprite.ContainsKey((ushort)sprite.objID))
+                            Global.Data.GameScene.DictGSprite.Add((ushort)sprite.objID, sprite);
                         break;
                     }
                 
@@ -637,7 +632,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             {
                 GResMgr.Instance.getRes("UI/UIItem/Dialogue", typeof(UnityEngine.GameObject), false, delegate (UnityEngine.GameObject obj)
                 {
-                    GameObject gameObject = GameObject.Instantiate(obj, new Vector3(0f, 0f, 0f), Quaternion.identity) as GameObject;
+                    GameObject gameObject = GameObject.Instantiate(obj, Vector3.zero, Quaternion.identity) as GameObject;
                     gameObject.name = "PlotGUIManager";
                     PlotGUIManager pgm = gameObject.AddComponent<PlotGUIManager>();
                     pgm.Init();
@@ -727,7 +722,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
         {
             if (GUILayout.Button("UI Effects"))
             {
-                NewInvadeGUI.Instance.MessageCenter = (new Vector3(0.5f, 0.5f, 1.0f));
+                NewInvadeGUI.Instance.MessageCenter = new Vector3(0.5f, 0.5f, 1.0f);
                 var arg = new object[] { 0, 0, 0 };
                 NewInvadeGUI.Instance.OnMsgInvadeQualYe(arg);
             }
@@ -894,9 +889,9 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             if (GuiManager.Instance == null)
             {
                 GameObject automenu = new GameObject("automenu");
-                GuiManager manager = automenu.AddComponent<GuiManager>();
+                automenu.AddComponent<GuiManager>();
             }
-            if (GuiManager.Instance.show != true)
+            if (!GuiManager.Instance.show)
             {
                 GuiManager.Instance.OpenWindow(WindowID.WindowID_AutoTask);
                 return;
@@ -1007,7 +1002,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
         AssetBundleMgr.Instance().UnloadAssetBundle(AssetsPath.ASSET_TYPE_SCENE, false);
 
         string path = AssetsPath.GetResPath(AssetsPath.ASSET_TYPE_BASE, "decoration_base");
-        Shader shader = AssetBundleMgr.Instance().LoadAsset(path, typeof(UnityEngine.Shader), false, AssetsPath.ASSET_TYPE_BASE).mainObj as Shader;
+        AssetBundleMgr.Instance().LoadAsset(path, typeof(UnityEngine.Shader), false, AssetsPath.ASSET_TYPE_BASE);
 
         UnityEngine.Debug.LogWarning("Shader预加载结束：" + DateTime.Now);
         yield return null;
@@ -1026,7 +1021,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
         AssetBundleMgr.Instance().UnloadAssetBundle(AssetsPath.ASSET_TYPE_SCENE, false);
 
         string path = AssetsPath.GetResPath(AssetsPath.ASSET_TYPE_BASE, "solid");
-        Shader shader = AssetBundleMgr.Instance().LoadAsset(path, typeof(UnityEngine.Shader), false, AssetsPath.ASSET_TYPE_BASE).mainObj as Shader;
+        AssetBundleMgr.Instance().LoadAsset(path, typeof(UnityEngine.Shader), false, AssetsPath.ASSET_TYPE_BASE);
 
         UnityEngine.Debug.LogWarning("Shader预加载结束：" + DateTime.Now);
 
@@ -1041,7 +1036,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
     {
         int id = TestGUIData.NPCID.Split(' ').Length > 0 ? LibExt.SafeToInt32(TestGUIData.NPCID.Split(' ')[0]) : 0;
 
-        List<int> idlist = new System.Collections.Generic.List<int>();
+        List<int> idlist = new List<int>();
 
         // Types other than Monster and NPC match nothing, so they scan the full range and return
         // an empty string.

@@ -275,8 +275,6 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                     propertyName[j] = value;
                 }
 
-                // This local is not read afterwards.
-                List<int> RoleCommonUseIntPamams = Global.Data.roleData.RoleCommonUseIntPamams;
                 // Entries 0 to 4 are skipped. Entry i is sent as index i-4, so the indices sent
                 // run from 1 to Length-5. For example, with 20 names the indices 1 to 15 are each
                 // sent with value 0. The tab 15 "Clear temporary attributes" button sends the same
@@ -527,7 +525,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             GUILayout.TextField("" + Global.Data.roleData.JunTuanId, 15);
             GUILayout.Label("Legion name:");
             if (Global.Data.roleData.JunTuanName == null)
-                GUILayout.TextField("" + "no", 15);
+                GUILayout.TextField("no", 15);
             else
                 GUILayout.TextField("" + Global.Data.roleData.JunTuanName, 15);
             GUILayout.Label("War league ID:");
@@ -563,7 +561,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                 // The map teleport only changes local state: the session's map code and the leader
                 // sprite's coordinates. No command is sent to the server here. Fields that are not
                 // numbers fall back to 0.
-                SolraViaEngine.GameEngine.Network.GameInstance.Game.CurrentSession.roleData.MapCode = LibExt.SafeToInt32(TestGUIData.CheatMapCode, 0);
+                Game.CurrentSession.roleData.MapCode = LibExt.SafeToInt32(TestGUIData.CheatMapCode, 0);
                 // Global.FindSprite is called with the name "Leader" and its result is used
                 // directly.
                 GSprite gs = Global.FindSprite("Leader");
@@ -842,25 +840,6 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                 if (Time.fixedTime - lastPressTime[3] < 1F) { GUILayout.EndHorizontal(); GUILayout.EndArea(); guiStyle.fontSize = save_fontsize; return; }
                 lastPressTime[3] = Time.fixedTime;
 
-                int OriginOccupationID = Global.CalcOriginalOccupationID(Global.Data.roleData.Occupation);
-                // pojiaid and shoesid are filled for each base class but are not read afterwards.
-                int[] pojiaid;
-                int[] shoesid;
-                if (OriginOccupationID == 0)
-                {
-                    pojiaid = new int[] { 50, 50, 1, 0, 5, 2, 6, 6, 3, 4 };
-                    shoesid = new int[] { 1031001, 1000803, 1005302, 1032212 };
-                }
-                else if (OriginOccupationID == 1)
-                {
-                    pojiaid = new int[] { 51, 1, 0, 5, 2, 6, 6, 3, 4 };
-                    shoesid = new int[] { 1031001, 1010803, 1015302, 1032212 };
-                }
-                else
-                {
-                    pojiaid = new int[] { 54, 55, 1, 0, 5, 2, 6, 6, 3, 4 };
-                    shoesid = new int[] { 1031001, 1020803, 1022001, 1032212 };
-                }
                 // The suit field has three ranges. 101 to 199 selects rebirth equipment of suit
                 // n-100 in categories 30 to 38. 201 and above selects category 40 to 45 items of
                 // suit n-200. Any other value is matched as a plain suit ID. Values of exactly 100
@@ -997,7 +976,6 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                 string goodsIDListString = string.Empty;
                 if (ConfigMonsters.MonsterXmlNode.Count > 0)
                 {
-                    int count = 0;
                     foreach (KeyValuePair<Int32, MonsterVO> pair in ConfigMonsters.MonsterXmlNode)
                     {
                         string str1 = pair.Value.SName;
@@ -1012,7 +990,6 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                             // Entries are joined with commas and split again below. A name that
                             // contains a comma would be split into two entries.
                             goodsIDListString += pair.Value.ID + ":" + pair.Value.SName;
-                            ++count;
                         }
                     }
                 }
@@ -1032,7 +1009,6 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                         // GoM marks the list as items, so clicks fill the item fields. It is only
                         // set when the goods table is not empty.
                         TestGUIData.GoM = true;         //必须设置为物品
-                        int count = 0;
                         foreach (KeyValuePair<Int32, GoodVO> pair in ConfigGoods.GoodsXmlNodeDict)
                         {
                             string str1 = pair.Value.Title;
@@ -1043,7 +1019,6 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                                 if (goodsIDListString.Length > 0)
                                     goodsIDListString += ",";
                                 goodsIDListString += pair.Value.ID + ":" + pair.Value.Title;
-                                ++count;
                             }
                         }
                     }
@@ -1471,9 +1446,6 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             spacing(3);
             GUILayout.BeginHorizontal();
 
-            // These two values are worked out but not used.
-            int BigClassNum = toint32(TestGUIData.shengwuLevel) / 9;
-            int BigColumnNum = BigClassNum / 6;
             if (GUILayout.Button("Relic", GUILayout.MaxWidth(Screen.width / 100 * 15), GUILayout.MinWidth(Screen.width / 100 * 15)))
             {
                 // A relic level of 0 sends level 0 for all 4 relics × 6 parts, which is 24
@@ -2080,7 +2052,7 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                     FPSCounter bak = Global.MainCamera.GetComponent<FPSCounter>();
                     if (null != bak)
                     {
-                        bak.enabled = !(bak.enabled);
+                        bak.enabled = !bak.enabled;
                     }
                 }
                 GUILayout.EndHorizontal();
@@ -2163,7 +2135,6 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             // After each refresh of the property dump, a new row count hides every row again.
             if (show == null || show.Length != TestGUIData.Props_Titles.Count)
             {
-                show = null;
                 show = new bool[TestGUIData.Props_Titles.Count];
             }
             // The grid is drawn only once a dump has arrived and propertyName has more than 5
@@ -2650,7 +2621,6 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
             TestGUIData.Props_Show = GUILayout.Toggle(TestGUIData.Props_Show, "Display role properties");
             if (show == null || show.Length != TestGUIData.Props_Titles.Count)
             {
-                show = null;
                 show = new bool[TestGUIData.Props_Titles.Count];
             }
             // Page 3 with properties shows a fixed title column on the left and a scrolling value
@@ -2673,9 +2643,9 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                 for (int i = 0; i < TestGUIData.Props_VArray[0].Length; i++)
                 {
                     string str1 = string.Empty;
-                    if (i < SolraViaEngine.GameEngine.Logic.ExtPropIndexes.ExtPropIndexChineseNames.Length)
+                    if (i < ExtPropIndexes.ExtPropIndexChineseNames.Length)
                     {
-                        str1 = SolraViaEngine.GameEngine.Logic.ExtPropIndexes.ExtPropIndexChineseNames[i];
+                        str1 = ExtPropIndexes.ExtPropIndexChineseNames[i];
                     }
 
                     GUILayout.TextArea(str1,
@@ -2689,8 +2659,6 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
                     GUILayout.BeginHorizontal(GUILayout.ExpandWidth(true));
                     for (int j = 0; j < TestGUIData.Props_VArray[i].Length; j++)
                     {
-                        // end is not used.
-                        int end=(j+1)%TestGUIData.Props_VArray[i].Length;
                         int jiange=maxW / 4;
                         int jie=j;
                         // A run of zero values after a cell is merged into that cell. The cell's
