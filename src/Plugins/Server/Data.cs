@@ -38,7 +38,6 @@ namespace Server.Data
         [ProtoMember(27)] public int Energy;
         [ProtoMember(28)] public int GuildCoin;
         [ProtoMember(29)] public int YuanSu;
-        [ProtoMember(30)] public List<int> RoleCommonUseIntPamams = new List<int>();
         [ProtoMember(31)] public List<int> HuiJis = new List<int>();
         [ProtoMember(32)] public List<GoodsData> GoodsDataList = new List<GoodsData>();
         [ProtoMember(33)] public List<TaskData> TaskDataList = new List<TaskData>();
