@@ -50,13 +50,6 @@ public partial class PlayZone : BasePlayZone, ISystemHelpPart
     /// </summary>
     private void InitActions()
     {
-        // Layout values scale with the screen. At 1920x1080 they give left 38, top 54, width 614
-        // and height 945.
-        int left = UnityEngine.Screen.width / 50;
-        int top = UnityEngine.Screen.height / 20;
-        int width = UnityEngine.Screen.width * 32 / 100;
-        int height = UnityEngine.Screen.height * 7 / 8;
-
         ActionDict["日志开关"] = (s) =>
         {
             // The toggle returns the new state on every pass, so assigning it back is what keeps
